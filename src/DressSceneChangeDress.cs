@@ -1,0 +1,9 @@
+using strange.extensions.signal.impl;
+
+/// <summary>
+/// Signal carrying one DressCategoryType value to its listeners.
+/// </summary>
+public class DressSceneChangeDress : Signal<DressCategoryType>
+{
+
+}

@@ -1,0 +1,57 @@
+using System;
+using System.Collections;
+using LitJson;
+
+public class GeniricPropertyDataExtension
+{
+	public string person;
+	public int version;
+	public string basicType;
+	public string colorType;
+	public string tag;
+	public string scene;
+	public int lockDefault;
+
+	public GeniricPropertyDataExtension()
+	{
+	}
+
+	public GeniricPropertyDataExtension(string pId)
+	{
+		// A null or empty string leaves every field at its type default, so version stays 0 here
+		// rather than 1.
+		if (string.IsNullOrEmpty (pId))
+			return;
+		JsonData tJsondata = JsonMapper.ToObject (pId);
+		IDictionary tDict = tJsondata;
+		person = tDict.Contains ("person") ? tJsondata ["person"].GetString () : string.Empty;
+		// A missing key falls back to version 1 and lockDefault 0; a present value must be a JSON
+		// int for the casts.
+		version = tDict.Contains ("version") ? (int)tJsondata ["version"] : 1;
+		basicType = tDict.Contains ("basicType") ? tJsondata ["basicType"].GetString () : string.Empty;
+		colorType = tDict.Contains ("colorType") ? tJsondata ["colorType"].GetString () : string.Empty;
+		tag = tDict.Contains ("tag") ? tJsondata ["tag"].GetString () : string.Empty;
+		scene = tDict.Contains ("scene") ? tJsondata ["scene"].GetString () : string.Empty;
+		lockDefault = tDict.Contains ("lockDefault") ? (int)tJsondata ["lockDefault"] : 0;
+	}
+
+	/// <summary>
+	/// Only four fields are copied; tag, scene and lockDefault are left at their defaults in the
+	/// clone.
+	/// </summary>
+	public object Clone ()
+	{
+		var clone = new GeniricPropertyDataExtension {
+			person = this.person,
+			version = this.version,
+			basicType = this.basicType,
+			colorType = this.colorType
+		};
+		return clone;
+	}
+
+	public override string ToString ()
+	{
+		return string.Format ("[ExtensionPropertyData: Id={0}, Type={1}]", "id", "type");
+	}
+}

@@ -1,0 +1,9 @@
+using strange.extensions.signal.impl;
+
+/// <summary>
+/// Save image signal.
+/// </summary>
+public class SaveImageSignal : Signal<string>
+{
+    
+}

@@ -1,0 +1,12 @@
+namespace TabTale
+{
+	/// <summary>
+	/// Rate is 0 and is the default value.
+	/// </summary>
+	public enum RateUsDialogResult
+	{
+		Rate,
+		Later,
+		Close
+	}
+}
