@@ -15,4 +15,8 @@ public class CCAnimationData {
 		Audio = _audio;
 		mWrapMode = pWrapMode;
 	}
+
+	public CCAnimationData(string _AnimName, WrapMode pWrapMode) : this(_AnimName, "", pWrapMode)
+	{
+	}
 }

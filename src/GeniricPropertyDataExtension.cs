@@ -24,14 +24,14 @@ public class GeniricPropertyDataExtension
 			return;
 		JsonData tJsondata = JsonMapper.ToObject (pId);
 		IDictionary tDict = tJsondata;
-		person = tDict.Contains ("person") ? tJsondata ["person"].GetString () : string.Empty;
+		person = tDict.Contains ("person") ? (string)tJsondata ["person"] : string.Empty;
 		// A missing key falls back to version 1 and lockDefault 0; a present value must be a JSON
 		// int for the casts.
 		version = tDict.Contains ("version") ? (int)tJsondata ["version"] : 1;
-		basicType = tDict.Contains ("basicType") ? tJsondata ["basicType"].GetString () : string.Empty;
-		colorType = tDict.Contains ("colorType") ? tJsondata ["colorType"].GetString () : string.Empty;
-		tag = tDict.Contains ("tag") ? tJsondata ["tag"].GetString () : string.Empty;
-		scene = tDict.Contains ("scene") ? tJsondata ["scene"].GetString () : string.Empty;
+		basicType = tDict.Contains ("basicType") ? (string)tJsondata ["basicType"] : string.Empty;
+		colorType = tDict.Contains ("colorType") ? (string)tJsondata ["colorType"] : string.Empty;
+		tag = tDict.Contains ("tag") ? (string)tJsondata ["tag"] : string.Empty;
+		scene = tDict.Contains ("scene") ? (string)tJsondata ["scene"] : string.Empty;
 		lockDefault = tDict.Contains ("lockDefault") ? (int)tJsondata ["lockDefault"] : 0;
 	}
 

@@ -37,7 +37,7 @@ public class StoreConfigData {
         tempDB.consumable             = false;
         tempDB.noAdsIap               = this.noAdsIap;
 
-        return JsonMapper.ToJson (tempDB,false);
+        return JsonMapper.ToJson (tempDB);
 	}
 	
 	/// <summary>
@@ -52,7 +52,7 @@ public class StoreConfigData {
         tempDB.iapConfigId            = this.id;
         tempDB.category               = "Store_Product";
 
-        return JsonMapper.ToJson (tempDB,false);
+        return JsonMapper.ToJson (tempDB);
 	}
 }
 

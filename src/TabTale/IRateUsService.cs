@@ -28,6 +28,8 @@ namespace TabTale
 	    /// </summary>
 	    bool SmallSatisfactionPointReached ();
         bool LargeSatisfactionPointReached();
+		bool ShouldShowRateUs();
+		void SetActive(bool active);
 
         /// <summary>
         /// neverShow is stored whatever the result.

@@ -18,8 +18,8 @@ namespace TabTale.Zenmenia {
             // throw.
             JsonData jsonData = JsonMapper.ToObject (pRecordData);
 
-            this.characterType = ((IDictionary)jsonData).Contains ("characterType") ? jsonData ["characterType"].GetString () : "None";
-            this.clothesContentString = ((IDictionary)jsonData).Contains ("clothesContentString") ? jsonData ["clothesContentString"].GetString () : string.Empty;
+            this.characterType = ((IDictionary)jsonData).Contains ("characterType") ? (string)jsonData ["characterType"] : "None";
+            this.clothesContentString = ((IDictionary)jsonData).Contains ("clothesContentString") ? (string)jsonData ["clothesContentString"] : string.Empty;
         }
 
         /// <summary>

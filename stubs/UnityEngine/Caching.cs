@@ -1,0 +1,11 @@
+// Stand-in for UnityEngine.Caching (Unity engine): the asset bundle cache, which is always empty here.
+namespace UnityEngine
+{
+	public static class Caching
+	{
+		public static bool CleanCache()
+		{
+			return true;
+		}
+	}
+}

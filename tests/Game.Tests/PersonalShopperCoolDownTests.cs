@@ -1,0 +1,27 @@
+using System;
+using TabTale;
+using UnityEngine;
+using Xunit;
+
+public class PersonalShopperCoolDownTests
+{
+    [Fact]
+    public void SaveTimeStartsASixHourWait()
+    {
+        EngineLoop.Reset();
+        GameMainController.Record = new GameRecordStateModel();
+        PersonalshopLockData lockData = PersonalshopLockData.Instance;
+
+        // A new save is ready at once and may show its popup.
+        Assert.True(lockData.IsReady());
+        Assert.True(lockData.GetPopEnable());
+
+        lockData.SaveTime();
+
+        Assert.False(lockData.IsReady());
+        Assert.False(lockData.GetPopEnable());
+        TimeSpan left = lockData.GetTimeSpan();
+        Assert.InRange(left.TotalHours, 5.99, 6.0);
+        Assert.Equal(lockData.GetTime().ToString("G"), GameMainController.Record.GetString("Personal_LockTime"));
+    }
+}
