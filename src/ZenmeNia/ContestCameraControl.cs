@@ -14,7 +14,7 @@ namespace ZenmeNia
         /// The clip of this camera move.
         /// </summary>
         [SerializeField]
-        string m_AnimName;
+        string m_AnimName = string.Empty;
 
         Animation m_Animation;
 

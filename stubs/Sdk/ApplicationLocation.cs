@@ -5,6 +5,7 @@ namespace TabTale
 	{
 		private static readonly ApplicationLocation s_Interstitial = new ApplicationLocation("interstitial");
 		private static readonly ApplicationLocation s_SceneTransitions = new ApplicationLocation("sceneTransitions");
+		private static readonly ApplicationLocation s_RewardedVideo = new ApplicationLocation("rewardedVideo");
 
 		private ApplicationLocation(string name)
 		{
@@ -19,6 +20,11 @@ namespace TabTale
 		public static ApplicationLocation SceneTransitions
 		{
 			get { return s_SceneTransitions; }
+		}
+
+		public static ApplicationLocation RewardedVideo
+		{
+			get { return s_RewardedVideo; }
 		}
 
 		public string name { get; private set; }

@@ -1,4 +1,5 @@
 // Stand-in for the TabTale SDK's TabTale.GameView: a View that, once injected, runs OnRegister (which adds its listeners) and on destroy runs OnUnRegister (which removes them).
+using System.Runtime.CompilerServices;
 using strange.extensions.mediation.impl;
 
 namespace TabTale
@@ -12,10 +13,20 @@ namespace TabTale
 	/// </summary>
 	public class GameView : View
 	{
-		// Hold the view they belong to, like View's registration, so an Instantiate copy starts
-		// unregistered and adds its own listeners.
-		private object m_RegisteredOwner;
-		private object m_ListenersOwner;
+		private class RegistrationState
+		{
+			public bool registered;
+			public bool listenersAdded;
+		}
+
+		// Kept by object identity outside the view's fields (like View's registration), so a copy
+		// made by Instantiate starts unregistered and adds its own listeners.
+		private static readonly ConditionalWeakTable<GameView, RegistrationState> s_States = new ConditionalWeakTable<GameView, RegistrationState>();
+
+		private RegistrationState State
+		{
+			get { return s_States.GetOrCreateValue(this); }
+		}
 
 		protected override void Awake()
 		{
@@ -39,9 +50,9 @@ namespace TabTale
 
 		protected override void OnDestroy()
 		{
-			if (ReferenceEquals(m_RegisteredOwner, this))
+			if (State.registered)
 			{
-				m_RegisteredOwner = null;
+				State.registered = false;
 				OnUnRegister();
 			}
 			base.OnDestroy();
@@ -53,9 +64,9 @@ namespace TabTale
 		/// </summary>
 		protected virtual void OnRegister()
 		{
-			if (!ReferenceEquals(m_ListenersOwner, this))
+			if (!State.listenersAdded)
 			{
-				m_ListenersOwner = this;
+				State.listenersAdded = true;
 				AddListeners();
 			}
 		}
@@ -66,9 +77,9 @@ namespace TabTale
 		/// </summary>
 		protected virtual void OnUnRegister()
 		{
-			if (ReferenceEquals(m_ListenersOwner, this))
+			if (State.listenersAdded)
 			{
-				m_ListenersOwner = null;
+				State.listenersAdded = false;
 				RemoveListeners();
 			}
 		}
@@ -83,9 +94,9 @@ namespace TabTale
 
 		private void RegisterIfInjected()
 		{
-			if (registeredWithContext && !ReferenceEquals(m_RegisteredOwner, this))
+			if (registeredWithContext && !State.registered)
 			{
-				m_RegisteredOwner = this;
+				State.registered = true;
 				OnRegister();
 			}
 		}

@@ -1,11 +1,12 @@
 // Stand-in for the TabTale SDK's TabTale.ItemConfigModel: lookups in the item configuration, which the SDK loaded from its config database.
 using System.Collections.Generic;
+using LitJson;
 
 namespace TabTale
 {
 	/// <summary>
-	/// No config database is shipped and nothing in the game adds rows, so the table is empty and
-	/// every lookup answers null, as the SDK's model does for an id it has no config for.
+	/// No config database is shipped: the game hands its rows over with AddConfig, and an id
+	/// without a row answers null, as the SDK's model does.
 	/// </summary>
 	public class ItemConfigModel
 	{
@@ -24,6 +25,15 @@ namespace TabTale
 		{
 			ItemConfigData item = GetItem(itemId);
 			return item == null ? null : item.iapConfigId;
+		}
+
+		/// <summary>
+		/// Adds one item configuration row, given as the JSON the config database holds.
+		/// </summary>
+		public void AddConfig(string json)
+		{
+			ItemConfigData row = JsonMapper.ToObject<ItemConfigData>(json);
+			m_Items[row.id] = row;
 		}
 	}
 }

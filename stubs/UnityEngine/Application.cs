@@ -10,20 +10,13 @@ namespace UnityEngine
 
 		public static bool isPlaying { get { return true; } }
 		public static bool isEditor { get { return false; } }
-		public static bool isMobilePlatform { get { return true; } }
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static string version { get; set; } = "1.0";
 		public static string bundleIdentifier { get; set; } = "com.example.dressup";
-		public static string identifier { get { return bundleIdentifier; } }
 		public static string productName { get; set; } = "Dress Up";
 		public static string companyName { get; set; } = "Example";
-		public static string unityVersion { get { return "5.4.0f3"; } }
 		public static int targetFrameRate { get; set; } = 30;
-		public static bool runInBackground { get; set; }
 		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
-
-		// The last URL given to OpenURL; the stand-in only logs it.
-		public static string lastOpenedURL { get; private set; }
 
 		public static string loadedLevelName
 		{
@@ -33,7 +26,6 @@ namespace UnityEngine
 		public static string persistentDataPath { get { return Folder("persistent"); } }
 		public static string temporaryCachePath { get { return Folder("cache"); } }
 		public static string dataPath { get { return Folder("data"); } }
-		public static string streamingAssetsPath { get { return Folder("streaming"); } }
 
 		static string Folder(string name)
 		{
@@ -42,9 +34,9 @@ namespace UnityEngine
 			return path;
 		}
 
+		// Only logged: "Application.OpenURL: <url>".
 		public static void OpenURL(string url)
 		{
-			lastOpenedURL = url;
 			Console.Out.WriteLine("Application.OpenURL: " + url);
 		}
 
@@ -71,5 +63,4 @@ namespace UnityEngine
 		ReachableViaCarrierDataNetwork = 1,
 		ReachableViaLocalAreaNetwork = 2
 	}
-
 }

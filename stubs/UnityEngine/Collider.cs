@@ -5,6 +5,15 @@ namespace UnityEngine
 	{
 		public bool enabled { get; set; } = true;
 		public bool isTrigger { get; set; }
+
+		/// <summary>
+		/// There is no physics, so a ray hits no collider.
+		/// </summary>
+		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+		{
+			hitInfo = new RaycastHit();
+			return false;
+		}
 	}
 
 	public class BoxCollider : Collider

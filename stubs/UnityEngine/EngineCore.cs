@@ -756,10 +756,15 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			if (s_InFrame) throw new InvalidOperationException("EngineLoop.Reset cannot be called from inside a frame");
-			foreach (GameObject go in SceneObjects())
+			// OnDestroy may make new objects; those go too.
+			for (int pass = 0; pass < 8 && s_Objects.Count > 0; pass++)
 			{
-				if (!IsDead(go) && go.m_Transform.m_Parent == null) DestroyNow(go);
+				foreach (GameObject go in SceneObjects())
+				{
+					if (!IsDead(go) && go.m_Transform.m_Parent == null) DestroyNow(go);
+				}
 			}
+			foreach (GameObject go in s_Objects) go.m_Destroyed = true;
 			foreach (Coroutine c in s_Coroutines) c.m_Done = true;
 			s_Objects.Clear();
 			s_Behaviours.Clear();

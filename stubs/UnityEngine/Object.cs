@@ -60,11 +60,11 @@ namespace UnityEngine
 			return !IsDead(exists);
 		}
 
+		// Equal to null once destroyed; otherwise only to itself (so collections never mix up two destroyed objects).
 		public override bool Equals(object other)
 		{
 			if (other == null) return IsDead(this);
-			Object o = other as Object;
-			return o != null && this == o;
+			return ReferenceEquals(this, other);
 		}
 
 		public override int GetHashCode()

@@ -12,7 +12,7 @@ namespace UnityEngine
 		// Each value is stored as text with a one-letter kind prefix: "i:" int, "f:" float, "s:" string.
 		static Dictionary<string, string> s_Values;
 
-		public static string FilePath
+		internal static string FilePath
 		{
 			get { return Path.Combine(Application.persistentDataPath, "playerprefs.json"); }
 		}

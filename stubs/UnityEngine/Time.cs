@@ -4,7 +4,7 @@ namespace UnityEngine
 	public static class Time
 	{
 		// One frame of the stand-in's loop lasts this long in unscaled seconds.
-		public const float FixedFrameStep = 1f / 30f;
+		internal const float FixedFrameStep = 1f / 30f;
 
 		static float s_TimeScale = 1f;
 		internal static double s_Time;

@@ -17,7 +17,7 @@ namespace UnityEngine
 		Vector3 m_LocalPosition = Vector3.zero;
 		Quaternion m_LocalRotation = Quaternion.identity;
 		Vector3 m_LocalScale = Vector3.one;
-		// The Euler angles last set, returned as they were given while the rotation is unchanged.
+		// The Euler angles last set (in 0..360), returned while the rotation is unchanged, so set angles read back as given.
 		bool m_HasEulerHint;
 		Vector3 m_EulerHint;
 
@@ -51,9 +51,16 @@ namespace UnityEngine
 			set
 			{
 				m_LocalRotation = Quaternion.Euler(value);
-				m_EulerHint = value;
+				m_EulerHint = new Vector3(Wrap360(value.x), Wrap360(value.y), Wrap360(value.z));
 				m_HasEulerHint = true;
 			}
+		}
+
+		static float Wrap360(float angle)
+		{
+			angle %= 360f;
+			if (angle < 0f) angle += 360f;
+			return angle >= 360f ? 0f : angle;
 		}
 
 		public Vector3 position

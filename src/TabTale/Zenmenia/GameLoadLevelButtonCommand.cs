@@ -86,7 +86,7 @@ namespace TabTale.Zenmenia
             GameObject.DontDestroyOnLoad(pTransition);
 
 			targetSceneName = mData.GetSceneName(targetSceneId);
-            AsyncOperation async = SceneManager.LoadSceneAsync(targetSceneName);
+            AsyncOperation async = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(targetSceneName);
             while (!async.isDone)
             {
                 yield return new WaitForEndOfFrame();

@@ -252,11 +252,11 @@ namespace TabTale.Zenmenia
                     timeRecord = Time.time + 2.7f;
                     if (isLeft && mGameData.CurSceneID == GameSceneID.Clinic)
                     {
-                        GetComponent<Animation>().Play("GoldLeftMove");
+                        GetComponent<UnityEngine.Animation>().Play("GoldLeftMove");
                     }
                     else
                     {
-                        GetComponent<Animation>().Play("GoldMove");
+                        GetComponent<UnityEngine.Animation>().Play("GoldMove");
                     }
 
                     playAnimStepIndex = 1;
@@ -282,7 +282,7 @@ namespace TabTale.Zenmenia
             if (playShakePos && shakePosTimeRecord < Time.time)
             {
                 shakePosTimeRecord = Time.time + UnityEngine.Random.Range(2, 4);
-                GetComponent<Animation>().Play("GoldPunch");
+                GetComponent<UnityEngine.Animation>().Play("GoldPunch");
             }
         }
 
@@ -293,7 +293,7 @@ namespace TabTale.Zenmenia
             isPlayDownAudio = true;
 
             playShakePos = false;
-            GetComponent<Animation>().Stop();
+            GetComponent<UnityEngine.Animation>().Stop();
 
             // A cleared raycastTarget marks a coin that has already started flying, so a repeat
             // call does nothing after stopping its idle behaviour.
