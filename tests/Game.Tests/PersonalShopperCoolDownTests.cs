@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using TabTale;
 using UnityEngine;
 using Xunit;
@@ -10,6 +11,8 @@ public class PersonalShopperCoolDownTests
     {
         EngineLoop.Reset();
         GameMainController.Record = new GameRecordStateModel();
+        // A new run: the cool-down is read from the fresh record.
+        typeof(PersonalshopLockData).GetField("_this", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         PersonalshopLockData lockData = PersonalshopLockData.Instance;
 
         // A new save is ready at once and may show its popup.
