@@ -29,10 +29,12 @@ public class GameBoot : MonoBehaviour
         binder.Bind<CCCharacterManager>().ToValue(new CCCharacterManager());
 
         // The store's products are the rows of the SDK's item and IAP configuration.
+        ItemConfigModel itemConfig = binder.GetInstance<ItemConfigModel>();
+        IAPConfigModel iapConfig = binder.GetInstance<IAPConfigModel>();
         foreach (StoreConfigData product in StoreData.Instance.m_ConfigData.Values)
         {
-            binder.GetInstance<ItemConfigModel>().AddConfig(product.GetDBItemData());
-            binder.GetInstance<IAPConfigModel>().AddConfig(product.GetDBIAPData());
+            itemConfig.AddConfig(product.GetDBItemData());
+            iapConfig.AddConfig(product.GetDBIAPData());
         }
 
         // GameData reads and writes its saved stock through the record, so it gets it before Init.
