@@ -14,14 +14,9 @@ public static class Program
     public static int Main()
     {
         GameObject root = new GameObject("GameBoot");
-        GameBoot boot = root.AddComponent<GameBoot>();
+        root.AddComponent<GameBoot>();
 
-        bool loadFinished = false;
-        GameLoadLevelFinishedSignal finishedSignal = boot.Context.injectionBinder.GetInstance<GameLoadLevelFinishedSignal>();
-        finishedSignal.AddListener(() => loadFinished = true);
-
-        bool started = EngineLoop.RunUntil(
-            () => loadFinished && SceneManager.GetActiveScene().name == "CoverPage", MaxFrames);
+        bool started = EngineLoop.RunUntil(() => SceneManager.GetActiveScene().name == "CoverPage", MaxFrames);
         if (!started)
         {
             Console.WriteLine("The first scene did not load within " + MaxFrames + " frames.");

@@ -1,12 +1,13 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using strange.extensions.injector.api;
 using TabTale;
 using TabTale.Zenmenia;
 
 /// <summary>
 /// The start of the game: the component the engine finds on the boot scene's root object. Awake
-/// makes the context and what it and the views need; Start enters the first scene through the
-/// game's own scene-load path.
+/// makes the context and what it and the views need; Start loads the first scene as the engine
+/// loads a build's first scene: with no scene before it, the scene starts itself (CCSceneBase.PlayStart).
 /// </summary>
 public class GameBoot : MonoBehaviour
 {
@@ -52,6 +53,7 @@ public class GameBoot : MonoBehaviour
 
     void Start()
     {
-        GameMainController.EnterScene(GameSceneID.CoverPage);
+        GameData.Instance.CurSceneID = GameSceneID.CoverPage;
+        SceneManager.LoadScene(GameData.Instance.GetSceneName(GameSceneID.CoverPage));
     }
 }

@@ -162,8 +162,6 @@ public class GameMainController : MonoBehaviour
                 return !IsPurchased(GameProductID.DUSport);
             case GameSceneID.Dress_Designer:
                 return !IsPurchased(GameProductID.DUDesigner);
-            case GameSceneID.Contest:
-                return !IsPurchased(GameProductID.Contest);
         }
         return false;
     }

@@ -29,5 +29,13 @@ namespace UnityEngine
 		{
 			EngineCore.Reset();
 		}
+
+		// A child object of a prefab asset (from Resources, or another such child): asleep like the asset until Instantiate copies it.
+		public static GameObject AddPrefabChild(GameObject prefab, string name)
+		{
+			GameObject child = new GameObject(name, true, true);
+			child.transform.SetParent(prefab.transform, false);
+			return child;
+		}
 	}
 }

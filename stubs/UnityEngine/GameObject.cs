@@ -149,9 +149,10 @@ namespace UnityEngine
 			return GetComponentInChildren<T>(false);
 		}
 
-		// Depth first, this object first; inactive objects are skipped unless includeInactive.
+		// Depth first, this object first; inactive objects are skipped unless includeInactive, but an inactive object searches itself.
 		public T GetComponentInChildren<T>(bool includeInactive)
 		{
+			if (!includeInactive && !IsActiveUpTheHierarchy()) return GetComponent<T>();
 			List<T> found = new List<T>();
 			Collect(this, includeInactive, found, true);
 			return found.Count > 0 ? found[0] : default(T);

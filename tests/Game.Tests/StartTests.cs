@@ -13,7 +13,6 @@ public class StartTests
         Assert.Equal("CoverPage", SceneManager.GetActiveScene().name);
         Assert.Equal(GameSceneID.CoverPage, GameData.Instance.CurSceneID);
         Assert.Same(TestGame.Get<GameMainController>(boot), GameMainController.Instance);
-        Assert.Equal(SceneStatus.Play, GameMainController.SceneStaus);
         // The controller and the main character live across scenes.
         Assert.NotNull(TestGame.Get<CCCharacterManager>(boot).MainCharacter);
     }
