@@ -6,15 +6,10 @@ using UnityEngine.EventSystems;
 /// <summary>
 /// Base button of the game. Input arrives through the pointer handlers; nothing reacts while the
 /// button is disabled or the main controller has touch turned off. A press shrinks the button until
-/// it is released, and a click plays the button's sound and reports the button on onClick.
+/// it is released (the touch animation signals), and a click plays the button's sound and reports the button on onClick.
 /// </summary>
 public class CCButton : GameView, IPointerClickHandler, IPointerDownHandler, IPointerUpHandler
 {
-    /// <summary>
-    /// Scale of a pressed button, relative to its scale at the press.
-    /// </summary>
-    private const float PressScale = 0.9f;
-
     [SerializeField]
     private GameButtonID m_ButtonID;
 
@@ -32,7 +27,11 @@ public class CCButton : GameView, IPointerClickHandler, IPointerDownHandler, IPo
     public Action<CCButton, bool> onPress = (t, p) => { };
 
     private bool m_InPress;
-    private Vector3 m_PressOriginScale;
+
+    [Inject]
+    public GameUITouchDownAnimationSignal m_TouchDownSignal { get; set; }
+    [Inject]
+    public GameUITouchUpAnimationSignal m_TouchUpSignal { get; set; }
 
     public GameButtonID ButtonID
     {
@@ -59,8 +58,7 @@ public class CCButton : GameView, IPointerClickHandler, IPointerDownHandler, IPo
     }
 
     /// <summary>
-    /// Only a press that this button accepted is released, so the scale always goes back to the one
-    /// it had when pressed.
+    /// Only a press that this button accepted is released.
     /// </summary>
     public void OnPointerUp(PointerEventData eventData)
     {
@@ -84,12 +82,11 @@ public class CCButton : GameView, IPointerClickHandler, IPointerDownHandler, IPo
         {
             if (press)
             {
-                m_PressOriginScale = transform.localScale;
-                transform.localScale = m_PressOriginScale * PressScale;
+                m_TouchDownSignal.Dispatch(gameObject);
             }
             else
             {
-                transform.localScale = m_PressOriginScale;
+                m_TouchUpSignal.Dispatch(gameObject);
             }
         }
         onPress(this, press);

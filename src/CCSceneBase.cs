@@ -134,10 +134,9 @@ public class CCSceneBase : GameView, IBackButtonListener
 
         SceneEntryProgressFlurry();
 
-        // Only Dress and Singroom send a completion event, 120 seconds after loading, and only if
+        // Only the six Dress_* scenes (the last ones of GameSceneID) send a completion event, 120 seconds after loading, and only if
         // they are unlocked by then.
-        if (m_GameData.CurSceneID == GameSceneID.Dress ||
-            m_GameData.CurSceneID == GameSceneID.Singroom) 
+        if (m_GameData.CurSceneID >= GameSceneID.Dress_Designer) 
         {
             StartCoroutine(DelayCompleteFlurry());
         }
@@ -328,6 +327,7 @@ public class CCSceneBase : GameView, IBackButtonListener
         if (ID == GameSceneID.None)
         {
             backButtonService.DefaultBackButtonAction();
+            return;
         }
 
 

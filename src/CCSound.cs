@@ -136,7 +136,7 @@ public class CCSound
         if (source.clip != null)
         {
             string name = source.clip.name;
-            if (name == pAudioName)
+            if (name == clip.name)
             {
                 if (source.loop)
                 {

@@ -127,6 +127,7 @@ namespace TabTale
             }
             if (resetPoints) {
                 rateUsStateModel.SatisfactionPoints = 0;
+                rateUsStateModel.LastDisplayed = DateTime.Now;
             }
             return true;
         }

@@ -118,7 +118,6 @@ namespace UnityEngine
 		// Forgets every value in memory and deletes the file (EngineLoop.Reset: a fresh install).
 		internal static void ResetForFreshInstall()
 		{
-			s_Values = new Dictionary<string, string>();
 			try
 			{
 				if (File.Exists(FilePath)) File.Delete(FilePath);
@@ -126,6 +125,8 @@ namespace UnityEngine
 			catch (IOException)
 			{
 			}
+			// Read again from the file on next use, as a new process does.
+			s_Values = null;
 		}
 	}
 }

@@ -30,6 +30,9 @@ namespace TabTale.Zenmenia
 
 		[Inject]
 		public GameLoadLevelFinishedSignal fishedSignal { get; set; }
+
+		[Inject]
+		public GameShowRateUsSignal showRateUsSignal { get; set; }
 		
 		[Inject]
 		public LocationClosedSignal interstitialAdResultSignal {get; set;}
@@ -140,6 +143,8 @@ namespace TabTale.Zenmenia
 			interstitialAdResultSignal.RemoveListener(OnInterstitialAdResutl);
 
 			fishedSignal.Dispatch();
+			// Asks the rate-us question once the rate-us list is full (the list is fed in Execute).
+			showRateUsSignal.Dispatch();
 
 			//set drag threshold according to screen size
         	if(EventSystem.current != null)
