@@ -42,7 +42,7 @@ public class CSResultPopup : CCPopupView
 
         m_PhotoViewDict = new Dictionary<CoverPhotoID, CSResultItem>();
         // Photo ids must be unique among child items, or Dictionary.Add throws.
-        CSResultItem[] PhotoViews = GetComponentsInChildren<CSResultItem>();
+        CSResultItem[] PhotoViews = GetComponentsInChildren<CSResultItem>(true);
         foreach (var item in PhotoViews)
         {
             item.onPhotoClick = OnPhotoClick;
@@ -125,7 +125,8 @@ public class CSResultPopup : CCPopupView
     }
 
     /// <summary>
-    /// Shrinks every photo to zero, then spawns three effects 0.3 s apart, each with a sound.
+    /// Shrinks every photo to zero, spawns three effects 0.3 s apart, each with a sound, then offers
+    /// Save, Next and Close.
     /// </summary>
     private IEnumerator showSelectEffect()
     {
@@ -148,6 +149,10 @@ public class CSResultPopup : CCPopupView
             CCSound.Play(GameAudioType.Star_Collect);
             yield return new WaitForSeconds(0.3f);
         }
+
+        mBtnSave.SetActive(true);
+        m_SceneNext.Show();
+        m_BtnClose.SetActive(true);
     }
 
     /// <summary>

@@ -74,7 +74,7 @@ public class CSStartPopup : CCPopupView
         CCPosition.SetLocal_Y(m_CoverBG_03.transform, 768f);
         CCPosition.SetLocal_Y(m_Bottom.transform, -250f);
 
-        CSStartItem[] StartItems = GetComponentsInChildren<CSStartItem>();
+        CSStartItem[] StartItems = GetComponentsInChildren<CSStartItem>(true);
         foreach (var item in StartItems)
         {
             item.onPhotoClick = OnPhotoClick;

@@ -182,7 +182,8 @@ public class GameCoverShootSceneManager : CCSceneBase
     }
 
     /// <summary>
-    /// Deletes temp files, hides the photos, resets the camera and reopens the start popup.
+    /// Deletes temp files, hides the photos, resets the camera, shows the shot button and reopens
+    /// the start popup.
     /// </summary>
     private void RestartScene()
     {
@@ -194,6 +195,7 @@ public class GameCoverShootSceneManager : CCSceneBase
         }
         m_CameraControl.MoveIn(0);
 
+        m_ShotButton.SetActive(true);
         m_MainController.ShowPopup("cover_start");
     }
 
