@@ -68,6 +68,13 @@ public class ContestCatwalkControl : GameView
     Coroutine m_WalkCoroutine;
     Coroutine m_WalkButtonCoroutine;
 
+    /// <summary>
+    /// The sum of the round's tap scores, and the most its targets could give: 80 for a single or
+    /// photo target, 50 for each of a double button's two.
+    /// </summary>
+    public int Score { get; private set; }
+    public int MaxScore { get; private set; }
+
     public void Play()
     {
         gameObject.SetActive(true);
@@ -133,6 +140,7 @@ public class ContestCatwalkControl : GameView
         // The first button appears 2 s into the walk.
         yield return new WaitForSeconds(2.0f);
         var _OneButton = CCLoad.Load<DanceSceneButton>("Catwalk_Button_One", transform);
+        MaxScore += 80;
         _OneButton.SetButtonPosition(ContestData.Instance.GetOneButtonData(), m_GoldTrans.position);
         // While the touch guide is enabled, the first button shows a guide, and a guided double
         // button follows 1.5 s later.
@@ -144,6 +152,7 @@ public class ContestCatwalkControl : GameView
         if (GameMainController.Record.GetGuideEnable("Catwalk_Guide_Touch"))
         {
             var _TwoButton = CCLoad.Load<DanceSceneDoubleButton>("Catwalk_Button_Double", transform);
+            MaxScore += 100;
             _TwoButton.setButtonPosition(ContestData.Instance.GetDoubleButtonData(), m_GoldTrans.position);
             _TwoButton.AddGuide();
             yield return new WaitForSeconds(1.0f);
@@ -156,11 +165,13 @@ public class ContestCatwalkControl : GameView
             if (_ButtonType == 0)
             {
                 var _Button = CCLoad.Load<DanceSceneButton>("Catwalk_Button_One", transform);
+                MaxScore += 80;
                 _Button.SetButtonPosition(ContestData.Instance.GetOneButtonData(), m_GoldTrans.position);
             }
             else
             {
                 var _Button = CCLoad.Load<DanceSceneDoubleButton>("Catwalk_Button_Double", transform);
+                MaxScore += 100;
                 _Button.setButtonPosition(ContestData.Instance.GetDoubleButtonData(), m_GoldTrans.position);
             }
             // The gap to the next button is either 1.5 s or 2.5 s.
@@ -183,6 +194,7 @@ public class ContestCatwalkControl : GameView
                 break;
             }
             var _Button = CCLoad.Load<DanceSceneCameraButton>("Catwalk_Button_Photo", transform);
+            MaxScore += 80;
             _Button.SetButtonPosition(ContestData.Instance.GetOneButtonData(), m_GoldTrans.position);
             float _cur = 3.0f;
             _time += _cur;
@@ -197,6 +209,7 @@ public class ContestCatwalkControl : GameView
     /// </summary>
     private void AddScore(int _Score)
     {
+        Score += _Score;
         if (_Score == 0)
         {
             if (InWalk)

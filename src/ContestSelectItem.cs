@@ -104,7 +104,6 @@ public class ContestSelectItem : CCButton {
 		HideSelected ();
 		CCTool.SetImageOpacity (m_Selected, 1);
 
-        HideSelected();
 		onSelectClick.Invoke(this);
 		GameMainController.Guide.Hide ();
 	}

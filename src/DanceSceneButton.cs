@@ -181,7 +181,7 @@ public class DanceSceneButton : GameView
         var tParticles = GetComponentsInChildren<ParticleSystem>();
         foreach (var tParticle in tParticles)
         {
-            if (tParticle != mTralling || tParticle != mBoom)
+            if (tParticle != mTralling && tParticle != mBoom)
             {
                 tParticle.Play();
             }

@@ -167,7 +167,7 @@ public class DanceSceneCameraButton : GameView
         var tParticles = GetComponentsInChildren<ParticleSystem>();
         foreach (var tParticle in tParticles)
         {
-            if (tParticle != mTralling || tParticle != mBoom)
+            if (tParticle != mTralling && tParticle != mBoom)
             {
                 tParticle.Play();
             }

@@ -366,7 +366,7 @@ public class DanceSceneDoubleButton : GameView
         var tParticles = mCurClickButton.transform.GetComponentsInChildren<ParticleSystem>();
         foreach (var tParticle in tParticles)
         {
-            if (tParticle != mTralling[0] || tParticle != mBoom[0] || tParticle != mTralling[1] || tParticle != mBoom[1])
+            if (tParticle != mTralling[0] && tParticle != mBoom[0] && tParticle != mTralling[1] && tParticle != mBoom[1])
             {
                 tParticle.Play();
             }

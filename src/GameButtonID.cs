@@ -22,5 +22,7 @@ public enum GameButtonID
     Photo_PopupClose,
     CS_Result_OK,
     CS_Result_Save,
-    CS_Result_Close
+    CS_Result_Close,
+    Contest_Vote_A,
+    Contest_Vote_B
 }
