@@ -44,10 +44,8 @@ public class HairSalonBacteriaCombView : HairSalonBaseItem
 			return;
 		}
 
-		// Only the signed difference is checked, not the absolute value. Any trigger position
-		// right of or above the offset counts as near.
-		if (paoWaterParent.position.x - Trigger.position.x < 50f) {
-			if (paoWaterParent.position.y - Trigger.position.y < 50f) {
+		if (Mathf.Abs (paoWaterParent.position.x - Trigger.position.x) < 50f) {
+			if (Mathf.Abs (paoWaterParent.position.y - Trigger.position.y) < 50f) {
 				showBugtime += Time.deltaTime;
 				if (CCSound.GetSoundEnable () && audio != null && !audio.isPlaying) {
 					audio.Play ();
@@ -56,7 +54,7 @@ public class HairSalonBacteriaCombView : HairSalonBaseItem
 				// step and shows the bug popup.
 				if (showBugtime >= showBugNeedTime) {
 					StopDrag ();
-					stepFinishSignal.Dispatch (HairSalonStepType.Direr);
+					stepFinishSignal.Dispatch (HairSalonStepType.Bacteria_comb);
 					m_MainCtrl.ShowPopup ("HairSalonFindBug");
 					showBugtime = 0;
 				}

@@ -117,6 +117,7 @@ namespace TabTale
 
             injectionBinder.Bind<MakeupSetupSignal>().ToSingleton().CrossContext();
             commandBinder.Bind<MakeupSetupSignal>().To<MakeupSetupCommand>();
+            injectionBinder.Bind<GameMakeupController>().ToSingleton();
             injectionBinder.Bind<InitMakeupDragToolViewSignal>().ToSingleton();
             injectionBinder.Bind<HideMakeupDragToolViewSignal>().ToSingleton();
 
