@@ -23,7 +23,7 @@ public class DrawBarManager : GameView, IPointerClickHandler, IBeginDragHandler,
     public System.Action<bool> onPullStart = (b) => { };
 	private bool                                    m_isPulling;
 	/// <summary>
-	/// m_OriginPos is a world position caught at drag start; mOriginPos is the local rest position.
+	/// m_OriginPos is a world position caught when shown and at drag start; mOriginPos is the local rest position.
 	/// </summary>
 	private Vector3									m_OriginPos;
 
@@ -65,6 +65,8 @@ public class DrawBarManager : GameView, IPointerClickHandler, IBeginDragHandler,
         m_Enable = true;
         CCAction.MoveLocalY(m_PullButton, mOriginPos.y, 0.3f, LeanTweenType.easeOutBack);
         yield return new WaitForSeconds(0.5f);
+        // Shown in place, a tap on a locked bar opens the video before any drag.
+        m_OriginPos = mRT.transform.position;
     }
     
     public IEnumerator Hide() {

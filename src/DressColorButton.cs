@@ -105,6 +105,7 @@ public class DressColorButton : CCButton
     {
         // Dispatches the category change before adding the dress to the character.
         dressChange.Dispatch(dressItemData.category);
+        dressItemData.colorIndex = colorIndex;
         m_MainDress.MainCharacter.Dress.AddDress(dressItemData);
     }
 
@@ -112,9 +113,6 @@ public class DressColorButton : CCButton
     public void Init(CCDressItemData data)
     {
         dressItemData = data;
-        // Writes this swatch's index into the shared item data, which makes the check below always
-        // select it.
-        dressItemData.colorIndex = colorIndex;
 
         string spriteName = m_MainCtrl.gameData.ChangeColorBtnSpriteName(data, colorIndex);
         m_ImageColor.sprite = CCLoad.LoadSprite(spriteName);
@@ -138,6 +136,7 @@ public class DressColorButton : CCButton
             {
                 m_StateControl = CCLoad.Load<ButtonStateControl>("ItemButtonState", transform);
             }
+            m_StateControl.InitRVInfo(GameProductID.AllItems, string.Format("{0}_{1}_color{2}", dressItemData.scene, dressItemData.GetDressItemName(), colorIndex));
         }
     }
 }

@@ -33,6 +33,10 @@ public class DressItemButton : CCScrollDragButton
 	public int Index { get { return m_ItemData.itemIndex; } }
 	public DressCategoryType Category { get { return m_ItemData.category; } }
     public CCDressItemData ItemData { get { return m_ItemData; } }
+    /// <summary>
+    /// The key of the item's lock, one per item of a boutique.
+    /// </summary>
+    public string LockKey { get { return m_ItemData.scene + "_" + m_ItemData.GetDressItemName(); } }
 
     // static func for create a button
     public static DressItemButton Create(Transform parent,CCDressItemData _data)
@@ -126,6 +130,10 @@ public class DressItemButton : CCScrollDragButton
             if (mPersonalBtnState == null)
             {
                 mPersonalBtnState = transform.GetComponentInChildren<PersonalDressButtonState>();
+                if (mPersonalBtnState != null)
+                {
+                    mPersonalBtnState.InitRVInfo(GameProductID.AllItems, LockKey);
+                }
             }
             if (mPersonalBtnState != null)
             {

@@ -74,6 +74,7 @@ public class GameMainController : MonoBehaviour
         SetCommonMaskAlpha(0);
 
         Guide = CCGuideManager.Create(Canvas_UI.transform);
+        FingerGestureView.Create(Canvas_UI.transform);
     }
 
     [PostConstruct]

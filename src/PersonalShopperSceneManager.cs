@@ -230,10 +230,10 @@ public class PersonalShopperSceneManager : CCSceneBase
 
         PanelMaskEnable(false);
 
-        GameMainController.Guide.ShowFinger(m_DressGridRT.GetChild(0).position, m_CharacterManager.MainCharacter.Bone.BodyMiddlePos);
+        GameMainController.Guide.ShowFinger(m_DressGridRT.GetChild(0).position, BodyMiddleUIPos);
         FirstContinuedShowFingerCoroutine = StartCoroutine
               (
-                  FirstContinuedShowFinger(m_DressGridRT.GetChild(0).position, m_CharacterManager.MainCharacter.Bone.BodyMiddlePos)
+                  FirstContinuedShowFinger(m_DressGridRT.GetChild(0).position, BodyMiddleUIPos)
                   );
     }
 
@@ -255,7 +255,7 @@ public class PersonalShopperSceneManager : CCSceneBase
                 yield break;
 
             yield return new WaitForSeconds(9f);
-            GameMainController.Guide.ShowFinger(pOrigin, m_CharacterManager.MainCharacter.Bone.BodyMiddlePos);
+            GameMainController.Guide.ShowFinger(pOrigin, BodyMiddleUIPos);
         }
     }
 
@@ -329,10 +329,6 @@ public class PersonalShopperSceneManager : CCSceneBase
         m_MainController.setGuideKey("_3_step_finish", true);
         m_MainController.setGuideKey("_3_personal_finsh", true);
 
-        if (!m_MainController.IsSceneLocked(GameSceneID.PersonalShopper))
-        {
-            PersonalshopLockData.Instance.SaveTime();
-        }
         m_MainController.SetTouchEnable(true);
         m_MainController.SetFingerEnable(true);
         m_CharacterManager.MainCharacter.Animation.SetAutoSwithEnable(true);
@@ -341,6 +337,12 @@ public class PersonalShopperSceneManager : CCSceneBase
         CCFlurry.TimeEnd(CCFlurry.GetSceneDurationKey(getScreenName, m_MainController.IsSceneLocked(GameSceneID.PersonalShopper)));
 
         base.PlayEnd();
+
+        // Saved after the scene's timers have ended, with the lock state they started with.
+        if (!m_MainController.IsSceneLocked(GameSceneID.PersonalShopper))
+        {
+            PersonalshopLockData.Instance.SaveTime();
+        }
     }
 
     private bool mNextScreenClicked { get; set; }
@@ -567,7 +569,7 @@ public class PersonalShopperSceneManager : CCSceneBase
         CCAction.MoveLocal(m_CharacterManager.MainCharacter.gameObject, Vector3.forward * 0.42f, tWalkAnimLength, LeanTweenType.linear);
 
         CCAction.MoveLocal(Camera.main.gameObject, new Vector3(-0.29f, 1.43f, 4.38f), tWalkAnimLength, LeanTweenType.linear);
-        CCAction.ScaleTo(Camera.main.gameObject, new Vector3(4.865945f, -180f, 1.589f), tWalkAnimLength, LeanTweenType.linear);
+        CCAction.RotateTo(Camera.main.gameObject, new Vector3(4.865945f, -180f, 1.589f), tWalkAnimLength, LeanTweenType.linear);
         yield return new WaitForSeconds(tWalkAnimLength);
 
         m_CharacterManager.MainCharacter.Animation.PlayAnimation(m_GameData.CA_Basic_Standby);
@@ -597,6 +599,7 @@ public class PersonalShopperSceneManager : CCSceneBase
     }
 
     bool playingThink=false;
+    private Coroutine m_ThinkCoroutine;
     private void PromptEnable(bool pEnable)
     {
         PanelMaskEnable(pEnable);
@@ -612,14 +615,13 @@ public class PersonalShopperSceneManager : CCSceneBase
             if (playingThink)
             {
                 playingThink = false;                
-                StopCoroutine("PlayThinkAnim");
+                StopCoroutine(m_ThinkCoroutine);
             }
         }
         else
         {
-            // The loop ends after its current clip once playingThink is false.
             playingThink = true;            
-            StartCoroutine(PlayThinkAnim());
+            m_ThinkCoroutine = StartCoroutine(PlayThinkAnim());
         }
     }
 
@@ -654,7 +656,10 @@ public class PersonalShopperSceneManager : CCSceneBase
     #region 换装引导提示Shoping
     private IEnumerator ShopingGrideEnable(bool pEnable)
     {
-        StopCoroutine("AutoHideShopingGride");
+        if (m_AutoHideCoroutine != null)
+        {
+            StopCoroutine(m_AutoHideCoroutine);
+        }
 
         if (pEnable)
         {
@@ -665,7 +670,7 @@ public class PersonalShopperSceneManager : CCSceneBase
         m_PromptShopping.SetActive(pEnable);
         if (pEnable)
         {
-            StartCoroutine(AutoHideShopingGride());
+            m_AutoHideCoroutine = StartCoroutine(AutoHideShopingGride());
         }
 
         if (pEnable){
@@ -675,6 +680,7 @@ public class PersonalShopperSceneManager : CCSceneBase
         }
     }
 
+    private Coroutine m_AutoHideCoroutine;
     private IEnumerator AutoHideShopingGride()
     {
         yield return new WaitForSeconds(3);
@@ -710,7 +716,7 @@ public class PersonalShopperSceneManager : CCSceneBase
         if(!m_MainController.gameRecord.GetBool("PersonalPropFirstShowd"))
         {
             m_MainController.gameRecord.SetData("PersonalPropFirstShowd", true);
-            GameMainController.Guide.ShowFinger(m_PropGrid.transform.GetChild(0).position, m_CharacterManager.MainCharacter.Bone.BodyMiddlePos);
+            GameMainController.Guide.ShowFinger(m_PropGrid.transform.GetChild(0).position, BodyMiddleUIPos);
         }
         m_MainController.SetTouchEnable(true);
     }
@@ -800,7 +806,7 @@ public class PersonalShopperSceneManager : CCSceneBase
 
         if (pPress)
         {
-            GameMainController.Guide.ShowFinger(pBtn.transform.position, m_CharacterManager.MainCharacter.Bone.BodyMiddlePos);
+            GameMainController.Guide.ShowFinger(pBtn.transform.position, BodyMiddleUIPos);
         }
     }
 
@@ -1097,7 +1103,7 @@ public class PersonalShopperSceneManager : CCSceneBase
 
         if (pPress)
         {
-            GameMainController.Guide.ShowFinger(pDragBtn.transform.position, m_CharacterManager.MainCharacter.Bone.BodyMiddlePos);
+            GameMainController.Guide.ShowFinger(pDragBtn.transform.position, BodyMiddleUIPos);
         }
     }
 
@@ -1244,6 +1250,15 @@ public class PersonalShopperSceneManager : CCSceneBase
     #endregion
 
     private bool mIsShouldResroteOriginDress;
+
+    /// <summary>
+    /// The middle of the model's body as the main camera shows it, on the UI where the guide
+    /// finger moves.
+    /// </summary>
+    private Vector3 BodyMiddleUIPos
+    {
+        get { return CCTool.GetScreenToUIWorldPos(Camera.main.WorldToScreenPoint(m_CharacterManager.MainCharacter.Bone.BodyMiddlePos)); }
+    }
 
     private void OnUnlickBtnClicked()
     {
