@@ -130,8 +130,9 @@ public class ButtonStateControl : GameView
     }
 
     /// <summary>
-    /// Acts on a tap on the locked item: a coin-locked item asks the coin bag to buy it, any other
-    /// plays a rewarded video. False, doing nothing, when the item is released.
+    /// Acts on a tap on the locked item: a coin-locked item asks the coin bag to buy it, a
+    /// forever-locked one does nothing, any other plays a rewarded video. False, doing nothing,
+    /// when the item is released.
     /// </summary>
     public bool ShowRV()
     {
@@ -144,6 +145,12 @@ public class ButtonStateControl : GameView
         {
             mGoldUpdataPriceSignal.AddListener(GoldResultEvent);
             mGoldBuySignal.Dispatch(this);
+            return true;
+        }
+
+        // No video releases a forever-locked item.
+        if (foreverLock)
+        {
             return true;
         }
 

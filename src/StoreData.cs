@@ -128,7 +128,7 @@ public class StoreData {
             return m_ConfigData[ID].id;
         }
         
-        Debug.LogError(string.Format("{0} is exist in StoreData" , ID));
+        Debug.LogError(string.Format("{0} is not in StoreData" , ID));
         return string.Empty;
     }
 }
