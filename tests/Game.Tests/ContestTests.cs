@@ -14,7 +14,7 @@ using Xunit;
 public class ContestTests
 {
     [Fact]
-    public void J23_ThemeOfTheConfirmedCardIsPlayedAndTheCardIsEntered()
+    public void ThemeOfTheConfirmedCardIsPlayedAndTheCardIsEntered()
     {
         Contest contest = EnterContest(true);
         List<ContestSceneTag> dispatched = new List<ContestSceneTag>();
@@ -39,7 +39,7 @@ public class ContestTests
     }
 
     [Fact]
-    public void J24_APerfectTapOnTheCatwalkPaysEightCoins()
+    public void APerfectTapOnTheCatwalkPaysEightCoins()
     {
         Contest contest = EnterContest(false);
         bool ended = false;
@@ -61,7 +61,7 @@ public class ContestTests
     }
 
     [Fact]
-    public void J25_VoteThenThePlayerIsCrownedAndPaidAndTheGuideEnds()
+    public void VoteThenThePlayerIsCrownedAndPaidAndTheGuideEnds()
     {
         TextWriter console = Console.Out;
         StringWriter log = new StringWriter();
