@@ -239,9 +239,7 @@ public class ContestTests
 
     private static CCButton Button(GameObject parent, GameButtonID id)
     {
-        CCButton button = TestGame.Child(parent, id.ToString()).AddComponent<CCButton>();
-        TestGame.SetField(button, "m_ButtonID", id);
-        return button;
+        return TestGame.Button<CCButton>(TestGame.Child(parent, id.ToString()), id);
     }
 
     private static ContestCameraControl CameraMove(GameObject parent)
