@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using TabTale;
+using TabTale.StoreServices;
 using TabTale.Zenmenia;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -36,6 +37,28 @@ public class ContestTests
         Assert.True(ContestData.Instance.m_ItemData_03.IsEnter);
         // The picked card keeps its frame.
         Assert.Equal(1f, ((Image)typeof(ContestSelectItem).GetField("m_Selected", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(card)).color.a);
+    }
+
+    [Fact]
+    public void BuyingTheContestInTheEventCardsMiniStoreOpensAVideoLockedCardWithoutAVideo()
+    {
+        Contest contest = EnterContest(true);
+        EconomyTests.FillStorePrefabs();
+        EngineLoop.RunFrames(60);
+        ContestSelectItem[] cards = contest.Root.GetComponentsInChildren<ContestSelectItem>();
+        Assert.True(((ContestSelectState)TestGame.GetField(cards[2], "m_State")).IsLocked);
+
+        // The event card counts down to its event: a tap opens the mini store, which sells the contest.
+        cards[1].OnPointerClick(new PointerEventData());
+        EngineLoop.RunFrames(20);
+        TestGame.Click(EconomyTests.StoreButton(UnityEngine.Object.FindObjectOfType<MiniStoreManager>(), GameProductID.Contest));
+        ((BillingService)TestGame.Get<IBillingService>(contest.Boot)).MarkPurchased(EconomyTests.Key(GameProductID.Contest));
+        EngineLoop.RunFrames(60);
+
+        cards[2].OnPointerClick(new PointerEventData());
+        EngineLoop.RunFrames(20);
+        Assert.NotNull(GameMainController.Canvas_UI.GetComponentInChildren<ContestScenePopup>());
+        Assert.Empty(((LocationManager)TestGame.Get<ILocationManager>(contest.Boot)).Shown);
     }
 
     [Fact]

@@ -196,7 +196,7 @@ public class EconomyTests
     }
 
     // The popups the economy opens by path, as their prefabs hold them.
-    static void FillStorePrefabs()
+    internal static void FillStorePrefabs()
     {
         GameObject sceneLock = Popup<SceneLockManager>("Panel_SceneLock");
         TestGame.SetField(sceneLock.GetComponent<SceneLockManager>(), "m_BackButton", Button(PrefabChild(sceneLock, "Back"), GameButtonID.Scene_Back));
@@ -309,7 +309,7 @@ public class EconomyTests
         EngineLoop.RunFrames(15);
     }
 
-    static string Key(GameProductID product)
+    internal static string Key(GameProductID product)
     {
         return StoreData.Instance.GetProductKey(product);
     }
@@ -325,7 +325,7 @@ public class EconomyTests
         return popup.GetComponentsInChildren<CCButton>(true).Single(button => button.ButtonID == id && !(button is StoreItemButton));
     }
 
-    static StoreItemButton StoreButton(Component popup, GameProductID product)
+    internal static StoreItemButton StoreButton(Component popup, GameProductID product)
     {
         return popup.GetComponentsInChildren<StoreItemButton>().Single(button => button.ProductID == product);
     }
