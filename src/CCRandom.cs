@@ -42,10 +42,12 @@ public class CCRandom
 
     public static int GetRandomSeed()
     {
-        var rngCsp = new RNGCryptoServiceProvider();
-        var bytes = new byte[4];
-        rngCsp.GetBytes(bytes);
-        // Any int, negative included, is a valid seed.
-        return BitConverter.ToInt32(bytes, 0);
+        using (var rngCsp = new RNGCryptoServiceProvider())
+        {
+            var bytes = new byte[4];
+            rngCsp.GetBytes(bytes);
+            // Any int, negative included, is a valid seed.
+            return BitConverter.ToInt32(bytes, 0);
+        }
     }
 }

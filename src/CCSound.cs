@@ -92,7 +92,13 @@ public class CCSound
         {
             Instance.m_SoundManager.MuteAllLayers();
         }
+        bool turnedOn = enable && !m_SoundEnable;
         m_SoundEnable = enable;
+        // Music chosen while sound was off only kept its name; it starts now.
+        if (turnedOn && Instance.bgMusic != string.Empty)
+        {
+            PlayBgMusic(Instance.bgMusic);
+        }
     }
 
     public static bool GetSoundEnable()
@@ -160,9 +166,9 @@ public class CCSound
             }
         }
 
-        if (source.clip != null)
+        if (source.clip != null && source.clip != clip)
         {
-            // The previous clip is unloaded before the new one replaces it.
+            // The previous clip is unloaded before the new one replaces it, unless it is the same asset.
             Resources.UnloadAsset(source.clip);
             source.clip = null;
         }

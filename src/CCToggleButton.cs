@@ -59,7 +59,7 @@ public class CCToggleButton : CCButton
 
     private void UpdateSprite()
     {
-        if (onSprite == null || offSprite == null)
+        if (onSprite == null || offSprite == null || targetImage == null)
             return;
 
         targetImage.sprite = saveOn ? onSprite : offSprite;

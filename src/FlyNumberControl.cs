@@ -42,7 +42,7 @@ public class FlyNumberControl : GameView {
 		float tTime = 0.6f;
 		CCAction.MoveLocalY (gameObject, transform.localPosition.y + 60, tTime, LeanTweenType.linear);
 		yield return new WaitForSeconds (0.3f);
-		Color color = CCTool.Color255To1 (246, 244, 99, 255);
+		Color color = m_text.color;
 		color.a = 0;
 		// The fade begins 0.3s in and lasts the remaining 0.3s of the 0.6s move.
 		LeanTween.textColor (gameObject.GetComponent<RectTransform> (), color, tTime - 0.3f);

@@ -131,7 +131,7 @@ public class HairSalonAllItemView : GameView
 			midRightRect.gameObject.SetActive (true);
 			// A zero-duration move snaps the panel to x=150 before the slide to 0.
 			LeanTween.moveLocalX (midRightRect.gameObject, 150f, 0f);
-			LeanTween.moveLocalX (midRightRect.gameObject, 0f, 0f).setEase (LeanTweenType.easeOutBack);
+			LeanTween.moveLocalX (midRightRect.gameObject, 0f, exitTime).setEase (LeanTweenType.easeOutBack);
 		}
 		if (index == 0) {
 			toggleG.onByIndex (0, true);

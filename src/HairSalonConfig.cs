@@ -105,8 +105,8 @@ public class HairMoveAnimationControl :GameView
 		m_Coroutine = StartCoroutine(CoroutinePlay(endA));
 	}
 	/// <summary>
-	/// The coroutine never sets m_CurrAnimData, so the same-clip guards in the begin methods
-	/// compare against null until an end clip finishes.
+	/// The clip becomes m_CurrAnimData once found, so the same-clip guards in the begin methods
+	/// leave it playing; it goes back to null when an end clip finishes.
 	/// </summary>
 	public System.Collections.IEnumerator CoroutinePlay(CCAnimationData pAnimData)
 	{
@@ -116,6 +116,7 @@ public class HairMoveAnimationControl :GameView
 			Debug.LogError("Animation lost : " + pAnimData.AnimName);
 			yield break;
 		}
+		m_CurrAnimData = pAnimData;
 
 		m_animation.Stop();
 		m_animation.wrapMode = pAnimData.mWrapMode;

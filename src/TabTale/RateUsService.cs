@@ -62,14 +62,14 @@ namespace TabTale
 
 		private void CheckLastAppVersionUpdatedByService() {
 			var versionWithoutQuotationMarks = this.appInfoService.BundleVersion;
-			// Dots are dropped before comparing, so "1.2.3" becomes 123; any other non-digit
-			// character makes Parse throw.
-			int nTotalLastVersionEver = Int32.Parse (versionWithoutQuotationMarks.Replace(".", string.Empty));
-			int nLastVersionUpdatedByRateUsService;
+			// Compared part by part, so "1.2.3" is older than "1.3"; a lone number is the major
+			// part, and any other non-digit character makes Parse throw.
+			Version nTotalLastVersionEver = Version.Parse (versionWithoutQuotationMarks.Contains(".") ? versionWithoutQuotationMarks : versionWithoutQuotationMarks + ".0");
+			Version nLastVersionUpdatedByRateUsService;
 			var rateServiceVersionWithoutQuotationMarks = this.rateUsStateModel.LastUpdateVersion;
-			bool bConversionSucceeded = Int32.TryParse(rateServiceVersionWithoutQuotationMarks.Replace(".", string.Empty), out nLastVersionUpdatedByRateUsService);
-			// On failure the out value is 0, so any positive current version counts as newer and
-			// resets the points.
+			bool bConversionSucceeded = Version.TryParse(rateServiceVersionWithoutQuotationMarks.Contains(".") ? rateServiceVersionWithoutQuotationMarks : rateServiceVersionWithoutQuotationMarks + ".0", out nLastVersionUpdatedByRateUsService);
+			// On failure the out value is null, older than any version, so the current version
+			// counts as newer and resets the points.
 			if (!bConversionSucceeded) {
 				Debug.LogWarning ("[RateUsService] Warning - Could not parse last version updated by rate us service");
 			}

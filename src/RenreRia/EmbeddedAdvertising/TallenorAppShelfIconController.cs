@@ -210,8 +210,9 @@ namespace RenreRia.EmbeddedAdvertising {
 
 		#region	Download/display next ad image
 		private void StartDownloadNextImage () {
-			// With a main app, its icon is fetched once and never downloaded again.
-			if (mMainAppData != null && mMainAppData == mCurrAppData) {
+			// With a main app, its icon is fetched once and never downloaded again; a failed
+			// download is tried again.
+			if (mMainAppData != null && mMainAppData == mCurrAppData && mCurrImage != null) {
 				return;
 			}
 

@@ -61,7 +61,7 @@ namespace TabTale.Zenmenia
         Spa_Pouch = 415,
         Spa_Concealer = 416,
         Spa_Perfume = 417,
-        Spa_Towel = 417,
+        Spa_Towel = 419,
         Spa_PimpleSwab = 418,
     }
 }

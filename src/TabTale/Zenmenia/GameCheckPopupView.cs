@@ -43,8 +43,8 @@ namespace TabTale.Zenmenia
 
             ProcressImage.fillAmount = procress;
 
-            // Rounded up, so float sums such as 0.9999 still show 100%.
-            ProcressText.text = Mathf.CeilToInt(procress * 100).ToString() + "%";
+            // Rounded to the nearest, so float sums such as 0.9999 still show 100% and 0.3000001 shows 30%.
+            ProcressText.text = Mathf.RoundToInt(procress * 100).ToString() + "%";
         }
 
         void SetItem(GameCheckListItem pItem)
