@@ -12,6 +12,7 @@ public class CCSound
 	public SoundManager m_SoundManager;
 	public string bgMusic=string.Empty;
     private static bool m_SoundEnable = true;
+    private static bool m_MusicChangedWhileOff;
     static CCSound Instance
 	{
 		get
@@ -39,7 +40,9 @@ public class CCSound
 
 	public static void PlayBgMusic(string musicName)
 	{
-		// The name is recorded before the enabled check, so it is kept even when nothing plays.
+		// The name is recorded before the enabled check, so it is kept even when nothing plays;
+		// a track changed while sound is off starts when sound is turned on.
+		m_MusicChangedWhileOff |= !m_SoundEnable && Instance.bgMusic != musicName;
 		Instance.bgMusic = musicName;
         if (!m_SoundEnable)
         {
@@ -92,11 +95,11 @@ public class CCSound
         {
             Instance.m_SoundManager.MuteAllLayers();
         }
-        bool turnedOn = enable && !m_SoundEnable;
         m_SoundEnable = enable;
         // Music chosen while sound was off only kept its name; it starts now.
-        if (turnedOn && Instance.bgMusic != string.Empty)
+        if (enable && m_MusicChangedWhileOff)
         {
+            m_MusicChangedWhileOff = false;
             PlayBgMusic(Instance.bgMusic);
         }
     }
