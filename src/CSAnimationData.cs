@@ -38,7 +38,7 @@ public class CSAnimationData : ISceneAnimationData
         }
         
         CCAnimationData animData;
-        animData = m_RandomData.GetRandomItem();
+        animData = m_RandomData[0];
         m_LastAnimation = animData;
         m_RandomData.Remove(animData);
 

@@ -74,8 +74,8 @@ public class CSCameraControl : TabTale.GameView
     }
 
     /// <summary>
-    /// The drift is stopped before moving so its tweens do not fight the move. CCAction.Stop then
-    /// cancels tweens already running.
+    /// The drift, or a move still under way, is stopped before moving so its tweens do not fight
+    /// the move. CCAction.Stop then cancels tweens already running.
     /// </summary>
     public void MoveIn(int index)
     {
@@ -85,7 +85,7 @@ public class CSCameraControl : TabTale.GameView
             m_MoveCoroutine = null;
         }
 
-        StartCoroutine(MoveInAction(index));
+        m_MoveCoroutine = StartCoroutine(MoveInAction(index));
     }
 
 

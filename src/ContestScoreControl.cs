@@ -48,7 +48,7 @@ public class ContestScoreControl : GameView {
 				}
 				float time = addScore / speed;
 				yield return StartCoroutine (CountScore (addScore,time));
-			} else if (endScore > _score - 20) {
+			} else if (endScore >= _score - 20) {
 				addScore = Random.Range(1,5);
 				float speed = 10f;
 				if (curScore + addScore > _score) {

@@ -125,7 +125,7 @@ public class ContestSelectItem : CCButton {
 	}
 
 	bool IsEvent(){
-		return m_EventObj.activeSelf;
+		return m_EventObj != null && m_EventObj.activeSelf;
 	}
 
 	public void ShowState(ContestItemData itemData){

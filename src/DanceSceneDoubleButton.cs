@@ -108,8 +108,11 @@ public class DanceSceneDoubleButton : GameView
     private void onButtonShowEnd()
     {
         // On timeout, each target still untapped is sent a zero score. Two zeros are sent when
-        // both are untapped, so the count of dispatches always matches the number of targets.
-        if (!isButton1Clicked && !isButton2Clicked)
+        // both are untapped, so the count of dispatches always matches the number of targets. A
+        // target counts as tapped while its effect plays and after it has finished.
+        bool tTapped1 = isButton1Clicked || button1Clicked;
+        bool tTapped2 = isButton2Clicked || button2Clicked;
+        if (!tTapped1 && !tTapped2)
         {
             isButton1Clicked = true;
             isButton2Clicked = true;
@@ -137,7 +140,7 @@ public class DanceSceneDoubleButton : GameView
 
             StartCoroutine(showMissEffect());
         }
-        else if (isButton1Clicked && !isButton2Clicked)
+        else if (tTapped1 && !tTapped2)
         {
             isButton2Clicked = true;
             mOnceScore = 0;
@@ -158,7 +161,7 @@ public class DanceSceneDoubleButton : GameView
 
             StartCoroutine(showMissEffect());
         }
-        else if (!isButton1Clicked && isButton2Clicked)
+        else if (!tTapped1 && tTapped2)
         {
             isButton1Clicked = true;
             mOnceScore = 0;
@@ -196,10 +199,14 @@ public class DanceSceneDoubleButton : GameView
     private void Button1Down(GameObject pObj)
     {
         // The first tap on either target removes the hint hands, resumes play, and turns off the
-        // touch guide record.
-        if(InGuide && m_Guide_01 != null)
+        // touch guide record. A tap before the hints exist stops the routine that would add them.
+        if(InGuide)
         {
-            DestroyObject(m_Guide_01.gameObject);
+            if (m_Guide_01 != null)
+            {
+                DestroyObject(m_Guide_01.gameObject);
+                DestroyObject(m_Guide_02.gameObject);
+            }
             m_Guide_01 = null;
             InGuide = false;
             StopCoroutine(m_GuideCoroutine);
@@ -232,9 +239,13 @@ public class DanceSceneDoubleButton : GameView
 
     private void Button2Down(GameObject pObj)
     {
-        if (InGuide && m_Guide_01 != null)
+        if (InGuide)
         {
-            DestroyObject(m_Guide_02.gameObject);
+            if (m_Guide_01 != null)
+            {
+                DestroyObject(m_Guide_01.gameObject);
+                DestroyObject(m_Guide_02.gameObject);
+            }
             m_Guide_02 = null;
             InGuide = false;
             StopCoroutine(m_GuideCoroutine);
@@ -301,6 +312,7 @@ public class DanceSceneDoubleButton : GameView
 
     private IEnumerator showClickEffects(int pScore)
     {
+        GameObject tButton = mCurClickButton;
         var tSprites = mCurClickButton.transform.GetComponentsInChildren<Image>();
         foreach (var tSprite in tSprites)
         {
@@ -377,9 +389,9 @@ public class DanceSceneDoubleButton : GameView
 
         yield return new WaitForSeconds(1.0f);
 
-        // mCurClickButton is shared between the two targets, so these branches decide which target
-        // to mark finished from whichever was tapped last.
-        if (isButton1Clicked && isButton2Clicked)
+        // mCurClickButton is shared between the two targets. When the other target was tapped
+        // since, this routine's target is the one mCurClickButton does not name.
+        if (tButton != mCurClickButton)
         {
             if (mCurClickButton == mDanceButton1)
             {

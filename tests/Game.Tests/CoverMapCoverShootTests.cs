@@ -108,6 +108,7 @@ public class CoverMapCoverShootTests
         BuildStartPopup();
         BuildResultPopup();
         GameCoverShootSceneManager shoot = null;
+        CSCameraControl camera = null;
         CCButton shot = null;
         Image cover = null;
         Sprite[] covers = { Resources.Load<Sprite>("cover_01"), Resources.Load<Sprite>("cover_02"), Resources.Load<Sprite>("cover_03") };
@@ -116,7 +117,7 @@ public class CoverMapCoverShootTests
             GameObject root = TestGame.SceneRoot("CoverShoot");
             shoot = root.AddComponent<GameCoverShootSceneManager>();
             shoot.NextSceneID = GameSceneID.Map;
-            CSCameraControl camera = TestGame.Child(root, "Camera").AddComponent<CSCameraControl>();
+            camera = TestGame.Child(root, "Camera").AddComponent<CSCameraControl>();
             TestGame.SetField(camera, "m_CameraPos", new Vector3[3]);
             TestGame.SetField(camera, "m_CameraAngel", new Vector3[3]);
             foreach (CoverPhotoID id in Enum.GetValues(typeof(CoverPhotoID)))
@@ -138,6 +139,25 @@ public class CoverMapCoverShootTests
             TestGame.SetField(shoot, "m_ShotButton", shot.gameObject);
             root.SetActive(true);
         });
+
+        // The model's poses come in shuffled rounds: none plays twice in a row, across rounds too.
+        ISceneAnimationData poses = TestGame.Get<CCCharacterManager>(boot).MainCharacter.Animation.SceneAnimData;
+        UnityEngine.Random.seed = 2;
+        CCAnimationData last = null;
+        for (int i = 0; i < 50; i++)
+        {
+            CCAnimationData pose = poses.GetNextAnimData();
+            Assert.NotSame(last, pose);
+            last = pose;
+        }
+        // A move asked while another is under way leaves one drift, back where it began after its 30 s.
+        camera.MoveIn(1);
+        EngineLoop.RunFrames(30);
+        camera.MoveIn(2);
+        EngineLoop.RunFrames(40);
+        Vector3 drift = camera.transform.position;
+        EngineLoop.RunFrames(900);
+        Assert.True((camera.transform.position - drift).magnitude < 0.001f);
 
         Idle();
         TestGame.Click(Open<CSStartItem>()[1]);
