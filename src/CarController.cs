@@ -42,9 +42,9 @@ public class CarController : GameView
         ChangeDir();
         while (true)
 		{
-            // Past either bound the car reverses; it may overshoot by one frame's step before
-            // turning.
-            if (transform.localPosition.x > 6000 || transform.localPosition.x < 0) {
+            // Past the bound it is heading for, the car reverses; it may overshoot by one frame's
+            // step before turning.
+            if ((m_MoveRight && transform.localPosition.x > 6000) || (!m_MoveRight && transform.localPosition.x < 0)) {
                 ChangeDir();
             }
 

@@ -84,7 +84,7 @@ public class DressItemButton : CCScrollDragButton
             m_StateControl.ShowRV();
             return;
         }
-        if (mPersonalBtnState != null)
+        if (mPersonalBtnState != null && mPersonalBtnState.IsLocked)
         {
             mPersonalBtnState.ShowRV();
             return;

@@ -14,11 +14,12 @@ public class MapGiftButton : CCButton {
     private void OnEnable() {
         gameObject.transform.localScale = Vector3.one * 0.3f;
         // Pop-in: 0.3 to 1.3 over 0.5 s, back to 1 in 0.16 s, then an endless 1 to 1.1 ping-pong.
-        StartCoroutine(PlayScaleAnim());
+        StartCoroutine("PlayScaleAnim");
     }
 
     private void OnDisable() {
         StopCoroutine("PlayScaleAnim");
+        CCAction.Stop(gameObject);
     }
 
     private IEnumerator PlayScaleAnim() {
@@ -56,6 +57,9 @@ public class MapGiftButton : CCButton {
         // Mask alpha goes to zero before the animation starts.
         GameMainController.SetCommonMaskAlpha(0);
 
+        // The shake replaces the pop-in and the pulse.
+        StopCoroutine("PlayScaleAnim");
+        CCAction.Stop(gameObject);
         LeanTween.scale(gameObject, Vector3.one * 0.75f, 0.15f).setLoopPingPong();
         yield return new WaitForSeconds(0.9f);
 

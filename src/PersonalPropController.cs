@@ -20,7 +20,7 @@ public class PersonalPropController : GameView {
 
     protected override void OnRegister() {
         base.OnRegister();
-        StartCoroutine(BindBone());
+        StartCoroutine("BindBone");
     }
 
     private IEnumerator BindBone() {
@@ -28,7 +28,7 @@ public class PersonalPropController : GameView {
         // moving to the bone.
         transform.SetParent(m_CharacterMgr.MainCharacter.Animation.transform);
         mAnim = transform.GetComponent<Animation>();
-        yield return StartCoroutine(ListenAnimStatus());
+        yield return StartCoroutine("ListenAnimStatus");
         // Auto-play is turned off only after the intro clip ends, so enabling the prop again does
         // not replay it.
         mAnim.playAutomatically = false;
@@ -53,8 +53,7 @@ public class PersonalPropController : GameView {
     }
 
 	public void ForceBindBone() {
-		// Name-based StopCoroutine does not stop coroutines started from an IEnumerator, as these
-		// were.
+		// Both were started by name, so they stop by name.
 		StopCoroutine("BindBone");
 		StopCoroutine("ListenAnimStatus");
 		mAnim.playAutomatically = false;

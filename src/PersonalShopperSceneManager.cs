@@ -510,7 +510,7 @@ public class PersonalShopperSceneManager : CCSceneBase
         StartCoroutine(mGuaideCtrl.PlayGuideAnim("pose"));
         if (!mNextScreenClicked)
         {
-            StartCoroutine(ShopingGrideEnable(true));
+            m_ShowShopingCoroutine = StartCoroutine(ShopingGrideEnable(true));
         }
         yield return StartCoroutine(mDrawBarMgr.Show());
 
@@ -660,6 +660,11 @@ public class PersonalShopperSceneManager : CCSceneBase
         {
             StopCoroutine(m_AutoHideCoroutine);
         }
+        // A hint still waiting to appear is dropped.
+        if (m_ShowShopingCoroutine != null)
+        {
+            StopCoroutine(m_ShowShopingCoroutine);
+        }
 
         if (pEnable)
         {
@@ -681,6 +686,7 @@ public class PersonalShopperSceneManager : CCSceneBase
     }
 
     private Coroutine m_AutoHideCoroutine;
+    private Coroutine m_ShowShopingCoroutine;
     private IEnumerator AutoHideShopingGride()
     {
         yield return new WaitForSeconds(3);
@@ -998,9 +1004,9 @@ public class PersonalShopperSceneManager : CCSceneBase
         List<CCDressItemData> tRables = new List<CCDressItemData>();
         foreach (CCDressItemData tDress in tDressList)
         {
-            // Shuffles by inserting each item at a random index among those already placed.
-            // Random.Next(0) returns 0, so the first insert lands at index 0.
-            tRables.Insert(rd.Next(tRables.Count), tDress);
+            // Shuffles by inserting each item at a random index among those already placed, the end
+            // included. Random.Next(1) returns 0, so the first insert lands at index 0.
+            tRables.Insert(rd.Next(tRables.Count + 1), tDress);
         }
 
         List<CCDressItemData> tResult = new List<CCDressItemData>();

@@ -49,13 +49,13 @@ public class PersonalShopperWinGuide : TabTale.GameView
             m_TweenPosition.from = new Vector3(0,70,0);
             m_TweenPosition.m_bEnableBack = false;
         }
-        StartCoroutine(ShowGuide());
+        StartCoroutine("ShowGuide");
     }
 
     /// <summary>
     /// The first ever showing displays the hand at once; later showings wait 3 s. Each cycle shows
     /// the hand for 2.5 s, hides it and pauses 3 s. The loop ends only when the coroutine stops,
-    /// which deactivating the GameObject does.
+    /// which disabling the component or deactivating the GameObject does.
     /// </summary>
     private IEnumerator ShowGuide()
     {

@@ -132,7 +132,7 @@ public class StoreItemTest : CCPopupView
         
         m_ItemConfig = m_ItemConfigModel.GetItem(key);
 
-        m_ID = m_ItemConfig.id;
+        m_ID = m_ItemConfig != null ? m_ItemConfig.id : null;
 
         UpdatePrice ();
     }

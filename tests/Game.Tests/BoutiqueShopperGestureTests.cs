@@ -69,6 +69,11 @@ public class BoutiqueShopperGestureTests
         Assert.Equal(shown + 2, ads.Shown.Count);
         Assert.True(EngineLoop.RunUntil(() => !locked.IsLocked, 30));
         Assert.True(TestGame.Get<GameGoldModel>(boot).ContainsItem(tops[1].LockKey));
+        // With the shopper's lock state, the released item is still worn on a tap after a drag.
+        TestGame.Child(tops[1].gameObject, "PersonalState").AddComponent<PersonalDressButtonState>();
+        Drag(tops[1], new Vector2(0f, 10f));
+        TestGame.Click(tops[1]);
+        Assert.Same(tops[1].ItemData, dress.GetDressItem(DressCategoryType.Top));
     }
 
     [Fact]

@@ -63,7 +63,7 @@ public class CoverMapCoverShootTests
     {
         GameBoot boot = TestGame.Boot();
         NPCController walker = null;
-        CarController car = null;
+        CarController car = null, pastEnd = null;
         MapGiftButton gift = null;
         GameLoadSceneButton coverShoot = null;
         TestGame.Enter(boot, GameSceneID.Map, () =>
@@ -77,6 +77,9 @@ public class CoverMapCoverShootTests
             car = TestGame.Child(root, "Car").AddComponent<CarController>();
             car.transform.localPosition = Vector3.right * 3000;
             TestGame.SetField(car, "m_tyres", new GameObject[] { TestGame.Child(car.gameObject, "Tyre") });
+            pastEnd = TestGame.Child(root, "CarPastEnd").AddComponent<CarController>();
+            pastEnd.transform.localPosition = Vector3.right * 6500;
+            TestGame.SetField(pastEnd, "m_tyres", new GameObject[0]);
             gift = Button<MapGiftButton>(TestGame.Child(root, "Gift"), "Box", GameButtonID.None);
             coverShoot = Button<GameLoadSceneButton>(root, "CoverShoot", GameButtonID.None);
             coverShoot.m_SceneID = GameSceneID.CoverShoot;
@@ -93,6 +96,9 @@ public class CoverMapCoverShootTests
         EngineLoop.RunFrames(10);
         Assert.NotEqual(walkerX, walker.transform.localPosition.x);
         Assert.NotEqual(carX, car.transform.localPosition.x);
+        // A car past the far end, heading back, keeps on back without turning to and fro.
+        Assert.InRange(pastEnd.transform.localPosition.x, 0f, 6500f - 10 * 210f / 30f);
+        Assert.Equal(180f, pastEnd.transform.localEulerAngles.y, 3);
 
         TestGame.Click(gift);
         Assert.True(EngineLoop.RunUntil(() => !gift.transform.parent.gameObject.activeSelf, 90));
