@@ -110,26 +110,26 @@ public class AlertViewPopupControl : CCPopupView
 		this.titleText.text = pTitle;
 		this.contextText.text = pMessage;
 		this.buttonOneText.text = pButtonOne;
-		Transform parent = this.buttonOneText.transform.parent;
-		Transform transform = this.buttonTwoText.transform.parent;
+		Transform buttonOneTransform = this.buttonOneText.transform.parent;
+		Transform buttonTwoTransform = this.buttonTwoText.transform.parent;
 		// With no second label, button two is hidden and button one is centred at x = 0.
 		if (string.IsNullOrEmpty(pButtonTwo))
 		{
-			transform.gameObject.SetActive(false);
-			Vector3 localPosition = parent.localPosition;
+			buttonTwoTransform.gameObject.SetActive(false);
+			Vector3 localPosition = buttonOneTransform.localPosition;
 			localPosition.x = 0f;
-			parent.localPosition = localPosition;
+			buttonOneTransform.localPosition = localPosition;
 		}
 		else
 		{
 			this.buttonTwoText.text = pButtonTwo;
 			// Button two copies button one's y and z, so the pair sits symmetric; with
 			// ButtonOffect_X = 100 they land at x = -100 and x = 100.
-			Vector3 localPosition2 = parent.localPosition;
-			localPosition2.x = -this.ButtonOffect_X;
-			parent.localPosition = localPosition2;
-			localPosition2.x = this.ButtonOffect_X;
-			transform.localPosition = localPosition2;
+			Vector3 localPosition = buttonOneTransform.localPosition;
+			localPosition.x = -this.ButtonOffect_X;
+			buttonOneTransform.localPosition = localPosition;
+			localPosition.x = this.ButtonOffect_X;
+			buttonTwoTransform.localPosition = localPosition;
 		}
 	}
 
