@@ -66,7 +66,7 @@ public class AlertViewPopupControl : CCPopupView
 		this.processing = true;
 		this.buttonOne = this.buttonOneText.transform.parent.gameObject;
 		this.buttonTwo = this.buttonTwoText.transform.parent.gameObject;
-		EventTriggerListener.Get(this.buttonOne).onClick = delegate(GameObject gameObject)
+		EventTriggerListener.Get(this.buttonOne).onClick = delegate(GameObject pButton)
 		{
 			// Flags are set before ClosePopup, so a caller polling Processing can tell which
 			// button ended the box.
@@ -74,27 +74,27 @@ public class AlertViewPopupControl : CCPopupView
 			this.clickButtonOne = true;
 			this.ClosePopup();
 		};
-		EventTriggerListener.Get(this.buttonTwo).onClick = delegate(GameObject gameObject)
+		EventTriggerListener.Get(this.buttonTwo).onClick = delegate(GameObject pButton)
 		{
 			this.processing = false;
 			this.clickButtonTwo = true;
 			this.ClosePopup();
 		};
-		EventTriggerListener.Get(this.buttonOne).onDown = delegate(GameObject gameObject)
+		EventTriggerListener.Get(this.buttonOne).onDown = delegate(GameObject pButton)
 		{
-			gameObject.transform.localScale = Vector3.one * 1.2f;
+			pButton.transform.localScale = Vector3.one * 1.2f;
 		};
-		EventTriggerListener.Get(this.buttonTwo).onDown = delegate(GameObject gameObject)
+		EventTriggerListener.Get(this.buttonTwo).onDown = delegate(GameObject pButton)
 		{
-			gameObject.transform.localScale = Vector3.one * 1.2f;
+			pButton.transform.localScale = Vector3.one * 1.2f;
 		};
-		EventTriggerListener.Get(this.buttonOne).onUp = delegate(GameObject gameObject)
+		EventTriggerListener.Get(this.buttonOne).onUp = delegate(GameObject pButton)
 		{
-			gameObject.transform.localScale = Vector3.one;
+			pButton.transform.localScale = Vector3.one;
 		};
-		EventTriggerListener.Get(this.buttonTwo).onUp = delegate(GameObject gameObject)
+		EventTriggerListener.Get(this.buttonTwo).onUp = delegate(GameObject pButton)
 		{
-			gameObject.transform.localScale = Vector3.one;
+			pButton.transform.localScale = Vector3.one;
 		};
 	}
 
