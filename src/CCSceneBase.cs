@@ -155,33 +155,30 @@ public class CCSceneBase : GameView, IBackButtonListener
     {
         if (ContestData.InReady)
         {
-            List<object> list = new List<object>() {
+            return new List<object>() {
                 CCBehavior.m_SceneEnterEvent,
                 CCBehavior.m_SceneStateName,
                 "3_Progress",
                 CCBehavior.DoneNumber
             };
-            return list;
         }
         else if (m_GameData.lastSceneId == GameSceneID.None ||
                  m_GameData.lastSceneId == GameSceneID.CoverPage||
                  m_GameData.lastSceneId == GameSceneID.Map)
         {
-            List<object> list = new List<object>() {
+            return new List<object>() {
                 CCBehavior.m_SceneEnterEvent,
                 CCBehavior.m_SceneStateName,
                 "0_Progress",
                 CCBehavior.DoneNumber
             };
-            return list;
         }
-        List<object> secondList = new List<object>() {
+        return new List<object>() {
             CCBehavior.m_SceneEnterEvent,
             CCBehavior.m_SceneStateName,
             "1_Progress",
             CCBehavior.DoneNumber
         };
-        return secondList;
     }
 
 	protected virtual void PlayEnd()
