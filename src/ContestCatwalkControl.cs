@@ -218,16 +218,16 @@ public class ContestCatwalkControl : GameView
             }
             return;
         }
-        int _AddIndex = 2;
+        int _AddGold = 2;
         if (_Score == 80)
         {
-            _AddIndex = 8;
+            _AddGold = 8;
         }
         else if (_Score == 70)
         {
-            _AddIndex = 4;
+            _AddGold = 4;
         }
-        m_GoldAddSingal.Dispatch(_AddIndex);
+        m_GoldAddSingal.Dispatch(_AddGold);
     }
     private bool InPlayFail = false;
     /// <summary>
