@@ -268,14 +268,12 @@ public class ContestCatwalkControl : GameView
     /// </summary>
     void PlayShootPose()
     {
-        CSAnimationData _data = new CSAnimationData();
-        m_CharacterManager.MainCharacter.Animation.SetAnimationData(_data);
+        m_CharacterManager.MainCharacter.Animation.SetAnimationData(new CSAnimationData());
         m_CharacterManager.MainCharacter.Animation.SwitchAnimation();
     }
 
     private void ResetAniamtionData() {
-        ContestAnimationData _data = new ContestAnimationData();
-        m_CharacterManager.MainCharacter.Animation.SetAnimationData(_data);
+        m_CharacterManager.MainCharacter.Animation.SetAnimationData(new ContestAnimationData());
     }
 
     /// <summary>
