@@ -36,8 +36,8 @@ public class CCRandom
     // return 0 <= N < int.MaxValue
     public static int Range()
     {
-        var go = new System.Random(GetRandomSeed());
-        return go.Next();
+        var random = new System.Random(GetRandomSeed());
+        return random.Next();
     }
 
     public static int GetRandomSeed()
