@@ -111,26 +111,26 @@ public class DanceSceneButton : GameView
         // again.
         mButtonObj.GetComponent<CanvasGroup>().blocksRaycasts = false;
 
-        var tmpObj = transform.FindChild("Image - Button - BG").gameObject;
-        var tmpRec = tmpObj.GetComponent<RectTransform>();
+        var tBtnScoreObj = transform.FindChild("Image - Button - BG").gameObject;
+        var tBtnScoreRect = tBtnScoreObj.GetComponent<RectTransform>();
 
-        if (tmpRec.localScale.x >= 1f)
+        if (tBtnScoreRect.localScale.x >= 1f)
         {
             mOnceScore = 60;
         }
-        else if (tmpRec.localScale.x >= 0.7f)
+        else if (tBtnScoreRect.localScale.x >= 0.7f)
         {
             mOnceScore = 70;
         }
-        else if (tmpRec.localScale.x > 0.3f)
+        else if (tBtnScoreRect.localScale.x > 0.3f)
         {
             mOnceScore = 80;
         }
-        else if (tmpRec.localScale.x >= 0.2f)
+        else if (tBtnScoreRect.localScale.x >= 0.2f)
         {
             mOnceScore = 70;
         }
-        else if (tmpRec.localScale.x >= 0f)
+        else if (tBtnScoreRect.localScale.x >= 0f)
         {
             mOnceScore = 60;
         }

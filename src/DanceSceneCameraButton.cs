@@ -95,28 +95,28 @@ public class DanceSceneCameraButton : GameView
 
         mButtonObj.GetComponent<CanvasGroup>().blocksRaycasts = false;
 
-        var tmpObj = transform.FindChild("Image - Button - BG").gameObject;
-        var tmpRec = tmpObj.GetComponent<RectTransform>();
+        var tBtnScoreObj = transform.FindChild("Image - Button - BG").gameObject;
+        var tBtnScoreRect = tBtnScoreObj.GetComponent<RectTransform>();
 
         // The bands match DanceSceneButton. Scale 0.5 gives 80, scale 0.8 gives 70, and scale 1.0
         // gives 60.
-        if (tmpRec.localScale.x >= 1f)
+        if (tBtnScoreRect.localScale.x >= 1f)
         {
             mOnceScore = 60;
         }
-        else if (tmpRec.localScale.x >= 0.7f)
+        else if (tBtnScoreRect.localScale.x >= 0.7f)
         {
             mOnceScore = 70;
         }
-        else if (tmpRec.localScale.x > 0.3f)
+        else if (tBtnScoreRect.localScale.x > 0.3f)
         {
             mOnceScore = 80;
         }
-        else if (tmpRec.localScale.x >= 0.2f)
+        else if (tBtnScoreRect.localScale.x >= 0.2f)
         {
             mOnceScore = 70;
         }
-        else if (tmpRec.localScale.x >= 0f)
+        else if (tBtnScoreRect.localScale.x >= 0f)
         {
             mOnceScore = 60;
         }
