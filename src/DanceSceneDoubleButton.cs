@@ -68,11 +68,9 @@ public class DanceSceneDoubleButton : GameView
     /// </summary>
     public void setButtonPosition(DoubleButtonData posData, Vector3 pScoreWorldPos)
     {
-        var tmpPos1 = new Vector3(posData.pos_01.x, posData.pos_01.y, mDanceButton1.transform.localPosition.z);
-        mDanceButton1.transform.localPosition = tmpPos1;
+        mDanceButton1.transform.localPosition = new Vector3(posData.pos_01.x, posData.pos_01.y, mDanceButton1.transform.localPosition.z);
 
-        var tmpPos2 = new Vector3(posData.pos_02.x, posData.pos_02.y, mDanceButton2.transform.localPosition.z);
-        mDanceButton2.transform.localPosition = tmpPos2;
+        mDanceButton2.transform.localPosition = new Vector3(posData.pos_02.x, posData.pos_02.y, mDanceButton2.transform.localPosition.z);
 
         mScoreWorldPos = pScoreWorldPos;
 
