@@ -89,9 +89,9 @@ public class DanceSceneDoubleButton : GameView
         }
         else
         {
-            // 57.29578 is degrees per radian. Atan returns values in the range -90 to 90 degrees,
+            // Atan returns values in the range -90 to 90 degrees,
             // which is enough for a line with no direction.
-            tDegree = 57.29578f * Mathf.Atan((tPos2.y - tPos1.y) / (tPos2.x - tPos1.x));
+            tDegree = Mathf.Rad2Deg * Mathf.Atan((tPos2.y - tPos1.y) / (tPos2.x - tPos1.x));
         }
 
         mFlash.transform.localPosition = new Vector3(((tPos1.x + tPos2.x) / 2), ((tPos1.y + tPos2.y) / 2), mFlash.transform.localPosition.z);
