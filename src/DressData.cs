@@ -163,8 +163,8 @@ public partial class DressData
 		List<DressCategoryType> acessoryList = new List<DressCategoryType>();
         if (m_DressCount.ContainsKey(scene))
         {
-			Dictionary<DressCategoryType,int> length = m_DressCount[scene];
-			foreach(KeyValuePair<DressCategoryType,int> item in length){
+			Dictionary<DressCategoryType,int> curSceneDress = m_DressCount[scene];
+			foreach(KeyValuePair<DressCategoryType,int> item in curSceneDress){
 				DressCategoryType clothType = item.Key;
 				if(clothType.IsAcessory()){
 					acessoryList.Add(clothType);
