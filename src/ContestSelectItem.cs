@@ -260,8 +260,7 @@ public class ContestSelectItem : CCButton {
 	/// </summary>
 	public void SetGold(int gold){
 		WinGold = gold;
-		string str = string.Format("+{0}",gold);
-	     m_GoldText.text = str;
+		m_GoldText.text = string.Format("+{0}",gold);
 	}
 
 	public int WinGold{get;set;}
