@@ -56,8 +56,7 @@ public class ContestSelectControl : GameView {
 		m_FreeItem = _FreeItem;
 
 		var _eData = ContestEventData.Instance;
-		var _eSceneTag = ContestEventData.EventSceneTag;
-		ContestSelectItem _Event = AddItem(_eSceneTag);
+		ContestSelectItem _Event = AddItem(ContestEventData.EventSceneTag);
 		_Event.ShowIconAction ();
 		_Event.SetEventEnable (true);
 
