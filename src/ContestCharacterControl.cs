@@ -121,7 +121,7 @@ public class ContestCharacterControl : TabTale.GameView
 
 		// For scene tag 0, the loser draws from the same scene with the winner's items removed, so
 		// the outfits differ. For other tags, the loser dresses for a different scene.
-		if( (int)ContestData.CurSceneTag == 0 )
+		if( ContestData.CurSceneTag == ContestSceneTag.Free_Style )
 		{
 			List<CCDressItemData> _loseList = DressData.Instance.GetRandomDressDataWithRemove(_win, _winList);
 			_Character_Lose.Dress.AddDress( _loseList.ToArray() );
