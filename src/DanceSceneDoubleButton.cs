@@ -68,11 +68,9 @@ public class DanceSceneDoubleButton : GameView
     /// </summary>
     public void setButtonPosition(DoubleButtonData posData, Vector3 pScoreWorldPos)
     {
-        var tmpPos1 = new Vector3(posData.pos_01.x, posData.pos_01.y, mDanceButton1.transform.localPosition.z);
-        mDanceButton1.transform.localPosition = tmpPos1;
+        mDanceButton1.transform.localPosition = new Vector3(posData.pos_01.x, posData.pos_01.y, mDanceButton1.transform.localPosition.z);
 
-        var tmpPos2 = new Vector3(posData.pos_02.x, posData.pos_02.y, mDanceButton2.transform.localPosition.z);
-        mDanceButton2.transform.localPosition = tmpPos2;
+        mDanceButton2.transform.localPosition = new Vector3(posData.pos_02.x, posData.pos_02.y, mDanceButton2.transform.localPosition.z);
 
         mScoreWorldPos = pScoreWorldPos;
 
@@ -91,9 +89,9 @@ public class DanceSceneDoubleButton : GameView
         }
         else
         {
-            // 57.29578 is degrees per radian. Atan returns values in the range -90 to 90 degrees,
+            // Atan returns values in the range -90 to 90 degrees,
             // which is enough for a line with no direction.
-            tDegree = 57.29578f * Mathf.Atan((tPos2.y - tPos1.y) / (tPos2.x - tPos1.x));
+            tDegree = Mathf.Rad2Deg * Mathf.Atan((tPos2.y - tPos1.y) / (tPos2.x - tPos1.x));
         }
 
         mFlash.transform.localPosition = new Vector3(((tPos1.x + tPos2.x) / 2), ((tPos1.y + tPos2.y) / 2), mFlash.transform.localPosition.z);
