@@ -37,7 +37,7 @@ public class GameCoinNumView : TabTale.GameView {
 		base.AddListeners ();
 		mGoldMoveFinishSignal.AddListener (AddCoin);
 		m_GoldAddSingal.AddListener(this.AddCoin);
-		mCoinText = (Text)(gameObject.GetComponent<Text>());
+		mCoinText = gameObject.GetComponent<Text>();
         mIconAni = IconEffectObj.GetComponent<Animation>();
         mIconParticle = IconEffectObj.GetComponentInChildren<ParticleSystem>();
         Debug.LogWarning("Gold Count : " + m_gold.Gold);
