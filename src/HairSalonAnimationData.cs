@@ -74,7 +74,7 @@ public class HairSalonAnimationData : ISceneAnimationData
 		return null;
 	}
 
-	public void skipPos(bool _b){
-		_skip_pos = _b;
+	public void skipPos(bool skip){
+		_skip_pos = skip;
 	}
 }

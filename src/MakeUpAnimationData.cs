@@ -18,17 +18,17 @@ public class MakeUpAnimationData : ISceneAnimationData
 
     void Init()
     {
-        var _a = TabTale.Zenmenia.GameData.Instance;
+        var gameData = TabTale.Zenmenia.GameData.Instance;
         m_basicData = new List<CCAnimationData>(){
            
-           _a.CA_Makeup_face_standby               
+           gameData.CA_Makeup_face_standby               
             
         };
 
         m_PoseData = new List<CCAnimationData>(){
-        _a.CA_Makeup_face_hi,
-        _a.CA_Makeup_face_sing,
-        _a.CA_Makeup_face_look
+        gameData.CA_Makeup_face_hi,
+        gameData.CA_Makeup_face_sing,
+        gameData.CA_Makeup_face_look
         };
 
     }
@@ -38,8 +38,8 @@ public class MakeUpAnimationData : ISceneAnimationData
         // While skipping, the countdown is left untouched and resumes when skipping ends.
         if (_skip_pos)
         {
-            var _i = Random.Range(0, m_basicData.Count);
-            return m_basicData[_i];
+            var index = Random.Range(0, m_basicData.Count);
+            return m_basicData[index];
         }
         else
         {
@@ -49,14 +49,14 @@ public class MakeUpAnimationData : ISceneAnimationData
                 // Unity's integer Random.Range excludes the max, so this gives 1 or 2 standby
                 // turns before the next pose.
                 random_count = Random.Range(1, 3);
-                var _i = Random.Range(0, m_PoseData.Count);
-                return m_PoseData[_i];
+                var index = Random.Range(0, m_PoseData.Count);
+                return m_PoseData[index];
             }
             else
             {
                 random_count--;
-                var _i = Random.Range(0, m_basicData.Count);
-                return m_basicData[_i];
+                var index = Random.Range(0, m_basicData.Count);
+                return m_basicData[index];
             }
 
         }
@@ -65,13 +65,13 @@ public class MakeUpAnimationData : ISceneAnimationData
 
     public CCAnimationData GetTouchData(CharacterPart part)
     {
-        var _a = TabTale.Zenmenia.GameData.Instance;
+        var gameData = TabTale.Zenmenia.GameData.Instance;
         return null;
     }
 
-    public void skipPos(bool _b)
+    public void skipPos(bool skip)
     {
-        _skip_pos = _b;
+        _skip_pos = skip;
     }
 
 }
