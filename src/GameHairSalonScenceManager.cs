@@ -8,7 +8,7 @@ public class GameHairSalonScenceManager : CCSceneBase
 	public CCButton nextBtn;
 	private Transform mCharacterTrans;
 	private CCCharacterAnimation mAnimCtrl;
-	private Color cc;
+	private Color currentHairColor;
 	private Material currentMaterial;
 	private HairMoveAnimationControl moveHairControl;
 	private HairMoveAnimationControl moveWaterControl;
@@ -84,7 +84,7 @@ public class GameHairSalonScenceManager : CCSceneBase
 			dropWaterControl = moveWater.GetComponentInChildren<HairSalonDyeWaterHideControl> ();
 			SkinnedMeshRenderer moveHairRenderer = moveHair.GetComponentInChildren<SkinnedMeshRenderer> ();
 			if (moveHairRenderer.material != null) {
-				moveHairRenderer.material.SetColor ("_Discolor", cc);
+				moveHairRenderer.material.SetColor ("_Discolor", currentHairColor);
 			}
 		} else if (stepType == HairSalonStepType.Direr) {
 			GameObject hairObj = m_CharacterManager.MainCharacter.Dress.GetDressObject (DressCategoryType.Hair);
@@ -131,27 +131,27 @@ public class GameHairSalonScenceManager : CCSceneBase
 		CCDressItemData hairItem = new CCDressItemData (DressSceneType.Default, DressCategoryType.Hair, 1, 1);
 		CCDressItemData currentHairItem = m_CharacterManager.MainCharacter.Dress.GetDressItem (DressCategoryType.Hair);
 		hairItem.hairColor = currentHairItem.hairColor;
-		cc = currentHairItem.hairColor;
+		currentHairColor = currentHairItem.hairColor;
 		m_CharacterManager.MainCharacter.Dress.AddDress (hairItem);
 		GameObject hairObj = m_CharacterManager.MainCharacter.Dress.GetDressObject (DressCategoryType.Hair);
 		if (hairObj != null) {
 			SkinnedMeshRenderer hairRenderer = hairObj.GetComponentInChildren<SkinnedMeshRenderer> ();
 			currentMaterial = hairRenderer.material;
-			currentMaterial.SetColor ("_Discolor", cc);
+			currentMaterial.SetColor ("_Discolor", currentHairColor);
 			Material messyMaterial = Resources.Load ("messyhair/Materials/messyhair_001", typeof(Material)) as Material;
 			hairRenderer.material = messyMaterial;
 			// This tints the shared material asset loaded from Resources, not a per-renderer
 			// instance.
-			messyMaterial.SetColor ("_Discolor", cc);
+			messyMaterial.SetColor ("_Discolor", currentHairColor);
 		}
-		m_CharacterManager.MainCharacter.Dress.body.toggleMessyHairVisable (true, cc);
+		m_CharacterManager.MainCharacter.Dress.body.toggleMessyHairVisable (true, currentHairColor);
 		m_CharacterManager.MainCharacter.Dress.SetObjectEnable (DressCategoryType.Glasses, false);
 		m_CharacterManager.MainCharacter.Dress.SetObjectEnable (DressCategoryType.Necklace, false);
 		m_CharacterManager.MainCharacter.Dress.SetObjectEnable (DressCategoryType.Earrings, false);
 		CCDressItemData dressItem = new CCDressItemData (DressSceneType.Summer, DressCategoryType.Dress, 6, 3);
 		m_CharacterManager.MainCharacter.Dress.AddDress (dressItem);
 		HairSalonData.Instance.currentHireType = 1;
-		HairSalonData.Instance.currentHairColor = cc;
+		HairSalonData.Instance.currentHairColor = currentHairColor;
 		HairSalonData.Instance.clearWinIncrease ();
 		SceneGoldPlayControl.Create ();
 	}
