@@ -15,7 +15,7 @@ public class HairSalonToggleGroup : MonoBehaviour
 	public void onByIndex(int index,bool isOn){
 		toggleList[index].isOn = isOn;
 	}
-	public void setlock(bool b){
-		img.gameObject.SetActive (b);
+	public void setlock(bool isLocked){
+		img.gameObject.SetActive (isLocked);
 	}
 }
