@@ -139,13 +139,13 @@ public class GameItemBaseDragButton : CCDragButton, IGameItem {
 
         //记录当前物体的位置
 
-        Vector3 parentPos = transform.position;
+        Vector3 worldPos = transform.position;
 
         //设置父物体到Canvas_UI下
         transform.SetParent(GameMainController.Canvas_UI.transform);
 
         // Keeps the world position after reparenting so the item does not jump.
-        transform.position = parentPos;
+        transform.position = worldPos;
 
         //设置选中物体放在最前端
         transform.SetSiblingIndex(100);
