@@ -221,14 +221,14 @@ public class MakeUpData
 	}
 
 	/// <summary>
-	/// Pads single digits with the flag: 7 gives "07", 10 gives "10"; values of 100 or more still
+	/// Pads single digits with pad: 7 gives "07", 10 gives "10"; values of 100 or more still
 	/// work and give three digits.
 	/// </summary>
-	private string getCountString(int c,string flag="0"){
-		if (c < 10) {
-			return flag+c;
+	private string getCountString(int number,string pad="0"){
+		if (number < 10) {
+			return pad+number;
 		} else {
-			return c.ToString();
+			return number.ToString();
 		}
 	}
 
@@ -257,11 +257,11 @@ public class MakeUpData
 	/// </summary>
 	public float winIncrease{
 		get{
-			float count = 0;
+			float total = 0;
 			foreach (KeyValuePair<MakeUpCategoryType,MakeUpCategoryTypeData> keyValue in categoryDic) {
-				count +=keyValue.Value.winIncrease;
+				total +=keyValue.Value.winIncrease;
 			}
-			return count;	
+			return total;	
 		}
 	}
 
