@@ -16,13 +16,13 @@ public class GeniricPropertyDataExtension
 	{
 	}
 
-	public GeniricPropertyDataExtension(string pId)
+	public GeniricPropertyDataExtension(string pJson)
 	{
 		// A null or empty string leaves every field at its type default, so version stays 0 here
 		// rather than 1.
-		if (string.IsNullOrEmpty (pId))
+		if (string.IsNullOrEmpty (pJson))
 			return;
-		JsonData tJsondata = JsonMapper.ToObject (pId);
+		JsonData tJsondata = JsonMapper.ToObject (pJson);
 		IDictionary tDict = tJsondata;
 		person = tDict.Contains ("person") ? (string)tJsondata ["person"] : string.Empty;
 		// A missing key falls back to version 1 and lockDefault 0; a present value must be a JSON
