@@ -41,13 +41,12 @@ public class GeniricPropertyDataExtension
 	/// </summary>
 	public object Clone ()
 	{
-		var clone = new GeniricPropertyDataExtension {
+		return new GeniricPropertyDataExtension {
 			person = this.person,
 			version = this.version,
 			basicType = this.basicType,
 			colorType = this.colorType
 		};
-		return clone;
 	}
 
 	public override string ToString ()
