@@ -115,8 +115,7 @@ public class GameCoverShootSceneManager : CCSceneBase
         LeanTween.color(m_Camera_White, Color.white, 0.1f);
         yield return new WaitForSeconds(0.1f);
 
-        Color _color = new Color(1f, 1f, 1f, 0f);
-        LeanTween.color(m_Camera_White, _color, 0.1f);
+        LeanTween.color(m_Camera_White, new Color(1f, 1f, 1f, 0f), 0.1f);
         yield return new WaitForSeconds(0.1f);
 
         if (m_CurShootView != null)
