@@ -92,11 +92,11 @@ public class GameDressSceneManager : CCSceneBase
         m_CharacterManager.MainCharacter.Dress.AddDress(pItem.ItemData);
         m_CharacterManager.SaveCharacterDress();
 
-        bool tColor = DressData.EnableColor(pItem.Category);
-        if (tColor)
+        bool tEnableColor = DressData.EnableColor(pItem.Category);
+        if (tEnableColor)
         {
             m_ColorInitSignal.Dispatch(pItem.ItemData);
         }
-        m_ColorBarShowSignal.Dispatch(tColor);
+        m_ColorBarShowSignal.Dispatch(tEnableColor);
     }
 }
