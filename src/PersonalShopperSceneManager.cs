@@ -1028,8 +1028,7 @@ public class PersonalShopperSceneManager : CCSceneBase
         // picks 1 to 4.
         tCount = UnityEngine.Random.Range(0, tCount);
         tCount++;
-        CCDressItemData tDressItemData = new CCDressItemData(pDressSceneType, pDressCategoryType, tCount, UnityEngine.Random.Range(1, 5));
-        return tDressItemData;
+        return new CCDressItemData(pDressSceneType, pDressCategoryType, tCount, UnityEngine.Random.Range(1, 5));
     }
 
     private void ResetDressSceneType()
