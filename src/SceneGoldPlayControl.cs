@@ -62,9 +62,7 @@ public class SceneGoldPlayControl : GameView
 
     public static SceneGoldPlayControl Create()
     {
-        var control = CCLoad.LoadResource<SceneGoldPlayControl>("Gold_Bag_Canvas", GameMainController.UICamera.transform, true);
-       
-        return control;
+        return CCLoad.LoadResource<SceneGoldPlayControl>("Gold_Bag_Canvas", GameMainController.UICamera.transform, true);
     }
 
     private static SceneGoldPlayControl _this;
