@@ -179,15 +179,15 @@ public class PersonalShopperSceneManager : CCSceneBase
         m_CharacterManager.MainCharacter.Dress.AddDress(tDressList.ToArray());
     }
 
-    private bool mNextScreenBtn { get; set; }
+    private bool mNextScreenBtnShown { get; set; }
     private void SetNextScreenBtnEnable(bool pEnable)
     {
         if(pEnable)
         {
             // Shown once only; later enables do nothing, while disabling always hides.
-            if(!mNextScreenBtn)
+            if(!mNextScreenBtnShown)
             {
-                mNextScreenBtn = true;
+                mNextScreenBtnShown = true;
                 m_NextScreenBtn.Show();
             }
         }else{
