@@ -900,8 +900,8 @@ public class PersonalShopperSceneManager : CCSceneBase
 
         StartCoroutine(mDrawBarMgr.Hide());
 
-        GameObject tGo = CCLoad.LoadGameObject("shoppingbag", new Vector3(-0.7930723f, 0.7645249f, 0.2619866f));
-        tGo.transform.localEulerAngles = new Vector3(-90f, 0f, 0f);
+        GameObject tShoppingBag = CCLoad.LoadGameObject("shoppingbag", new Vector3(-0.7930723f, 0.7645249f, 0.2619866f));
+        tShoppingBag.transform.localEulerAngles = new Vector3(-90f, 0f, 0f);
 
         StartCoroutine(mGuaideCtrl.PlayGuideAnim("sendbag"));
 
