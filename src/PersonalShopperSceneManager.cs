@@ -179,15 +179,15 @@ public class PersonalShopperSceneManager : CCSceneBase
         m_CharacterManager.MainCharacter.Dress.AddDress(tDressList.ToArray());
     }
 
-    private bool mNextScreenBtn { get; set; }
+    private bool mNextScreenBtnShown { get; set; }
     private void SetNextScreenBtnEnable(bool pEnable)
     {
         if(pEnable)
         {
             // Shown once only; later enables do nothing, while disabling always hides.
-            if(!mNextScreenBtn)
+            if(!mNextScreenBtnShown)
             {
-                mNextScreenBtn = true;
+                mNextScreenBtnShown = true;
                 m_NextScreenBtn.Show();
             }
         }else{
@@ -900,8 +900,8 @@ public class PersonalShopperSceneManager : CCSceneBase
 
         StartCoroutine(mDrawBarMgr.Hide());
 
-        GameObject tGo = CCLoad.LoadGameObject("shoppingbag", new Vector3(-0.7930723f, 0.7645249f, 0.2619866f));
-        tGo.transform.localEulerAngles = new Vector3(-90f, 0f, 0f);
+        GameObject tShoppingBag = CCLoad.LoadGameObject("shoppingbag", new Vector3(-0.7930723f, 0.7645249f, 0.2619866f));
+        tShoppingBag.transform.localEulerAngles = new Vector3(-90f, 0f, 0f);
 
         StartCoroutine(mGuaideCtrl.PlayGuideAnim("sendbag"));
 
@@ -1028,8 +1028,7 @@ public class PersonalShopperSceneManager : CCSceneBase
         // picks 1 to 4.
         tCount = UnityEngine.Random.Range(0, tCount);
         tCount++;
-        CCDressItemData tDressItemData = new CCDressItemData(pDressSceneType, pDressCategoryType, tCount, UnityEngine.Random.Range(1, 5));
-        return tDressItemData;
+        return new CCDressItemData(pDressSceneType, pDressCategoryType, tCount, UnityEngine.Random.Range(1, 5));
     }
 
     private void ResetDressSceneType()
