@@ -13,14 +13,12 @@ namespace TabTale
         public EventStateData GetEvent(string eventId)
         {
             // Null when no item has this id; with duplicate ids, the first match wins.
-            EventStateData eventState = _sharedStateItems.FirstOrDefault(ev => ev.id == eventId);
-            return eventState;
+            return _sharedStateItems.FirstOrDefault(ev => ev.id == eventId);
         }
 
         public List<EventStateData> GetUnConcludedEvents()
         {
-            List<EventStateData> events = _sharedStateItems.Where(ev => !ev.isConcluded).ToList();
-            return events;
+            return _sharedStateItems.Where(ev => !ev.isConcluded).ToList();
         }
 
         public bool IsConcluded(string eventId)
