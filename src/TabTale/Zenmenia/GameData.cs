@@ -850,8 +850,7 @@ namespace TabTale.Zenmenia
                 pTargetSceneId = GameSceneID.CoverPage;
             }
 
-            string pReStr = targetSceneName[pTargetSceneId];
-            return pReStr;
+            return targetSceneName[pTargetSceneId];
         }
 
         /// <summary>
