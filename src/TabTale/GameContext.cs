@@ -55,8 +55,7 @@ namespace TabTale
         {
             // Binds the existing GameData.Instance with ToValue, so every injection receives that
             // same object rather than a new one.
-            GameData data = GameData.Instance;
-            injectionBinder.Bind<GameData>().ToValue(data);
+            injectionBinder.Bind<GameData>().ToValue(GameData.Instance);
 
             injectionBinder.Bind<GameLoadLevelSignal>().ToSingleton();
             // A command binding means each dispatch of GameLoadLevelSignal runs a new
