@@ -266,7 +266,7 @@ namespace TabTale.Zenmenia
 			// Drags are ignored while the scene status is Using.
 			if(GameMainController.SceneStaus==SceneStatus.Using)
 				return;
-			var state = ((ContinuousGesture)pDragGesture).Phase;
+			var state = pDragGesture.Phase;
 			switch(state)
 			{
 			case ContinuousGesturePhase.Started:
