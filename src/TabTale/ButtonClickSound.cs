@@ -39,7 +39,7 @@ namespace TabTale
         /// <summary>
         /// Matches the EventTrigger callback signature; the event data is ignored.
         /// </summary>
-        private void OnClickTrigger(BaseEventData arg0)
+        private void OnClickTrigger(BaseEventData eventData)
         {
             DoOnClick();
         }
