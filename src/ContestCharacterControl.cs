@@ -327,13 +327,13 @@ public class ContestCharacterControl : TabTale.GameView
 		//Facing Camera
 		Vector3 cameraPos = Camera.main.transform.position;
 		cameraPos.y = m_Character_A.transform.position.y;
-		Quaternion mainQuaternion = Quaternion.LookRotation (cameraPos- m_Character_A.transform.position);
-		m_Character_A.transform.localEulerAngles 	= mainQuaternion.eulerAngles;;
+		Quaternion quaternionA = Quaternion.LookRotation (cameraPos- m_Character_A.transform.position);
+		m_Character_A.transform.localEulerAngles 	= quaternionA.eulerAngles;
 
 		cameraPos = Camera.main.transform.position;
 		cameraPos.y = m_Character_B.transform.position.y;
-		Quaternion endQuaternion = Quaternion.LookRotation ( cameraPos- m_Character_B.transform.position);
-		m_Character_B.transform.localEulerAngles 	= endQuaternion.eulerAngles;
+		Quaternion quaternionB = Quaternion.LookRotation ( cameraPos- m_Character_B.transform.position);
+		m_Character_B.transform.localEulerAngles 	= quaternionB.eulerAngles;
 
 	}
 
