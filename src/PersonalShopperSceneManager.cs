@@ -1001,12 +1001,12 @@ public class PersonalShopperSceneManager : CCSceneBase
         }
 
         System.Random rd = new System.Random();
-        List<CCDressItemData> tRables = new List<CCDressItemData>();
+        List<CCDressItemData> tShuffled = new List<CCDressItemData>();
         foreach (CCDressItemData tDress in tDressList)
         {
             // Shuffles by inserting each item at a random index among those already placed, the end
             // included. Random.Next(1) returns 0, so the first insert lands at index 0.
-            tRables.Insert(rd.Next(tRables.Count + 1), tDress);
+            tShuffled.Insert(rd.Next(tShuffled.Count + 1), tDress);
         }
 
         List<CCDressItemData> tResult = new List<CCDressItemData>();
@@ -1014,7 +1014,7 @@ public class PersonalShopperSceneManager : CCSceneBase
         // categories times 5 scene types, since one of the 6 scene types is dropped per category.
         for (int i = 0; i < 10; i++)
         {
-            tResult.Add(tRables[i]);
+            tResult.Add(tShuffled[i]);
         }
 
         return tResult;
